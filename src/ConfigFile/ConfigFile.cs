@@ -162,7 +162,7 @@ namespace ConfigFile
 
 		public string GetLoggingEnabled()
 		{
-			return FConfigFile.ReadSingleItem("/configuration/general/productNameLong/text()");
+			return FConfigFile.ReadSingleItem("/configuration/general/logging/text()");
 		}
 		
 		public string GetCIPPOSUrl()
