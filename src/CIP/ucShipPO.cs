@@ -945,6 +945,7 @@ namespace CIP
 							{
 								beginSerial = string.Empty;
 								endSerial = string.Empty;
+								shipedQty = "0";
 							}
 							lvi = CreateLVPOItem(cipPosItem.Type,
 								cipPosItem.ChangeDate, cipPosItem.Ordered, shipedQty,
@@ -1731,6 +1732,101 @@ namespace CIP
 				(MainForm.taskBarBounds.bottom - MainForm.taskBarBounds.top));
 		    zennetoPrint print = new zennetoPrint("Pick List");
 		    print.StartPrinting(sw.ToString(), zBounds, true);
+		}
+
+		/// <summary>
+		/// Builds the packing list of a shipped PO: the same header as the pick list, then one line
+		/// per shipped range of each line item, then the shipping comment. The packing list prints
+		/// in portrait, so it uses the pick list's portrait widths.
+		/// </summary>
+		/// <param name="po">The PO as reloaded after it was submitted</param>
+		/// <param name="dealerNumber">The dealer number, left out when empty</param>
+		/// <param name="comment">The shipping comment, left out when empty</param>
+		/// <returns>The text to print</returns>
+		public string CreatePrintText(CIP.CIPPOS.TPurchaseOrder po, string dealerNumber, string comment)
+		{
+			StringBuilder sw = new StringBuilder();
+			int wRpLen = 43;
+			// the service may leave any field out
+			string text(string value) { return value == null ? string.Empty : value.Trim(); }
+
+			if (po == null)
+			{
+				return string.Empty;
+			}
+			sw.Append("Ordered By: ");
+			sw.Append(text(po.Name).PadRight(wRpLen));
+			sw.Append("Order Date: ");
+			sw.Append(CreateDateFromCIP(text(po.OrderDate)));
+			sw.Append("\n");
+			sw.Append("      Attn: ");
+			sw.Append(text(po.ContactName).PadRight(wRpLen-2));
+			sw.Append("Order Number: ");
+			sw.Append(text(po.PONumber));
+			sw.Append("\n");
+			sw.Append("            " + text(po.Address1).PadRight(wRpLen));
+			sw.Append("PO. Status: ");
+			sw.Append(text(po.POStatus));
+			sw.Append("\n");
+			sw.Append("            " + text(po.Address2));
+			sw.Append("\n");
+			string zCsz = text(po.City) + ", " + text(po.State).PadRight(3) + Common.FormatZip(text(po.Zip));
+			sw.Append("            " + zCsz);
+			sw.Append("\n");
+			sw.Append("            " + Common.FormatPhone(text(po.Phone)));
+			sw.Append("\n");
+			sw.Append("     ");
+			if (text(dealerNumber) != string.Empty)
+			{
+				sw.Append("Dlr #: " + text(dealerNumber));
+			}
+			sw.Append("\n\n");
+			sw.Append("Type".PadRight(38));
+			sw.Append("Qty".PadRight(8));
+			sw.Append("Beginning".PadRight(15));
+			sw.Append("Ending".PadRight(15));
+			sw.Append("\n");
+
+			if (po.CIPPOSItems != null)
+			{
+				foreach (CIP.CIPPOS.TCIPPOSItem posItem in po.CIPPOSItems)
+				{
+					if (posItem == null || posItem.ItemsDetail == null)
+					{
+						continue;
+					}
+					foreach (CIP.CIPPOS.TItemDetail detail in posItem.ItemsDetail)
+					{
+						// a shipped range: SHIPPED, or with no status but a serial range; OPEN
+						// placeholders and cancelled lines have no range and are left out
+						if (detail == null)
+						{
+							continue;
+						}
+						string status = text(detail.DetailStatus).ToUpper();
+						if (status != "SHIPPED" && !(status == string.Empty && text(detail.BeginningSerial) != string.Empty))
+						{
+							continue;
+						}
+						string type = text(posItem.Type) != string.Empty ? text(posItem.Type) : text(detail.Type);
+						sw.Append(type.PadRight(5) + " - ");
+						sw.Append(text(GetInventoryDescription(type)).PadRight(30));
+						sw.Append(text(detail.ShippedQuantity).PadRight(8));
+						sw.Append(text(detail.BeginningSerial).PadRight(15));
+						sw.Append(text(detail.EndingSerial).PadRight(15));
+						sw.Append("\n");
+					}
+				}
+			}
+
+			if (text(comment) != string.Empty)
+			{
+				sw.Append("\n");
+				sw.Append("Shipping Comments: ");
+				sw.Append(text(comment));
+				sw.Append("\n");
+			}
+			return sw.ToString();
 		}
 
 		private void bAddLineItem_Click(object sender, EventArgs e)

@@ -46,8 +46,9 @@ namespace CIP
 
 			public int Compare(object x, object y)
 			{
+				// unsorted keeps the items in the order they were added
 				if (Order == SortOrder.None)
-					return 0;
+					return ((ListViewItem)x).Index.CompareTo(((ListViewItem)y).Index);
 				int result = string.Compare(ColumnText((ListViewItem)x), ColumnText((ListViewItem)y), StringComparison.CurrentCulture);
 				return Order == SortOrder.Ascending ? result : -result;
 			}
