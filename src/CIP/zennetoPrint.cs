@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
@@ -74,19 +73,10 @@ namespace CIP
 		public void StartPrinting(string text, Bounds bounds, bool landscape)
 		{
 			PrintPreviewForm preview = new PrintPreviewForm(title, text, landscape && Globals.gPrintLandscape);
-			if (bounds != null && bounds.width > 0 && bounds.height > 0)
-			{
-				preview.StartPosition	= FormStartPosition.Manual;
-				preview.Location		= new Point(bounds.left + bounds.x, bounds.top + bounds.y);
-				preview.Size			= new Size(bounds.width, bounds.height);
-			}
-			else
-			{
-				// No usable area was given, so the window keeps its own size in the middle of the screen.
-				preview.StartPosition	= FormStartPosition.CenterScreen;
-			}
+			preview.StartPosition	= FormStartPosition.Manual;
+			preview.Location		= new Point(bounds.left + bounds.x, bounds.top + bounds.y);
+			preview.Size			= new Size(bounds.width, bounds.height);
 			preview.Show();
-			preview.Activate();
 		}
 
 		/*------------------------------------------------------------------------------------------
@@ -98,32 +88,25 @@ namespace CIP
 			private Panel pButtons;
 			private Button bPrint;
 			private Button bClose;
-			private Font textFont;
 
-			private string reportTitle;
 			private bool printLandscape;
-			// the report's lines, without line ends
+			// the report's lines, and the next one to print while a print job runs
 			private string[] lines;
-			// the next line to print while a print job runs, and the next piece of it when it wraps
 			private int nextLine;
-			private int nextPiece;
 
 			public PrintPreviewForm(string title, string text, bool landscape)
 			{
-				reportTitle		= title == null ? "" : title;
-				printLandscape	= landscape;
-				// The reports build their lines with "\n"; the text box needs "\r\n" to break lines.
-				string normalized = (text == null ? "" : text).Replace("\r\n", "\n").Replace('\r', '\n');
-				// a final line end starts no printed line
-				lines = normalized.TrimEnd('\n').Split('\n');
+				printLandscape = landscape;
+				// The reports end their lines with "\n"; the text box needs "\r\n".
+				lines = text.TrimEnd('\n').Split('\n');
 				InitializeComponent();
-				tbText.Text = normalized.Replace("\n", "\r\n");
+				this.Text = title;
+				tbText.Text = string.Join("\r\n", lines);
 				tbText.Select(0, 0);
 			}
 
 			private void InitializeComponent()
 			{
-				this.textFont = new Font("Courier New", 10F, FontStyle.Regular, GraphicsUnit.Point);
 				this.tbText = new TextBox();
 				this.pButtons = new Panel();
 				this.bPrint = new Button();
@@ -134,7 +117,7 @@ namespace CIP
 				// tbText
 				// 
 				this.tbText.Dock = DockStyle.Fill;
-				this.tbText.Font = this.textFont;
+				this.tbText.Font = new Font("Courier New", 10F, FontStyle.Regular, GraphicsUnit.Point);
 				this.tbText.Multiline = true;
 				this.tbText.Name = "tbText";
 				this.tbText.ReadOnly = true;
@@ -165,7 +148,6 @@ namespace CIP
 				// bClose
 				// 
 				this.bClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-				this.bClose.DialogResult = DialogResult.Cancel;
 				this.bClose.Location = new Point(515, 8);
 				this.bClose.Name = "bClose";
 				this.bClose.Size = new Size(75, 23);
@@ -179,14 +161,9 @@ namespace CIP
 				this.ClientSize = new Size(600, 450);
 				this.Controls.Add(this.tbText);
 				this.Controls.Add(this.pButtons);
-				this.MinimumSize = new Size(300, 200);
 				this.Name = "PrintPreviewForm";
-				this.ShowInTaskbar = true;
-				this.Text = reportTitle;
-				this.FormClosed += new FormClosedEventHandler(this.PrintPreviewForm_FormClosed);
 				this.pButtons.ResumeLayout(false);
 				this.ResumeLayout(false);
-				this.PerformLayout();
 			}
 
 			private void bClose_Click(object sender, EventArgs e)
@@ -194,104 +171,41 @@ namespace CIP
 				this.Close();
 			}
 
-			private void PrintPreviewForm_FormClosed(object sender, FormClosedEventArgs e)
-			{
-				textFont.Dispose();
-			}
-
 			private void bPrint_Click(object sender, EventArgs e)
 			{
+				// a printer is a device: where none is installed, the preview is where the text is read
 				if (PrinterSettings.InstalledPrinters.Count == 0)
 				{
-					MessageBox.Show(this, "No printer is installed, so this report cannot be printed.",
-						reportTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+					MessageBox.Show(this, "No printer is installed, so this report cannot be printed.", this.Text);
 					return;
 				}
-				try
+				using (PrintDocument document = new PrintDocument())
+				using (PrintDialog dialog = new PrintDialog())
 				{
-					using (PrintDocument document = new PrintDocument())
-					using (PrintDialog dialog = new PrintDialog())
-					{
-						document.DocumentName = reportTitle;
-						document.DefaultPageSettings.Landscape = printLandscape;
-						document.BeginPrint += new PrintEventHandler(this.document_BeginPrint);
-						document.PrintPage += new PrintPageEventHandler(this.document_PrintPage);
-						dialog.Document = document;
-						dialog.AllowSomePages = false;
-						dialog.AllowSelection = false;
-						// Without the newer dialog, 64-bit Windows shows no print dialog at all.
-						dialog.UseEXDialog = true;
-						if (dialog.ShowDialog(this) == DialogResult.OK)
-						{
-							Cursor.Current = Cursors.WaitCursor;
-							document.Print();
-							Cursor.Current = Cursors.Default;
-						}
-					}
+					document.DocumentName = this.Text;
+					document.DefaultPageSettings.Landscape = printLandscape;
+					document.PrintPage += new PrintPageEventHandler(this.document_PrintPage);
+					dialog.Document = document;
+					nextLine = 0;
+					if (dialog.ShowDialog(this) == DialogResult.OK)
+						document.Print();
 				}
-				catch (Exception ex)
-				{
-					Cursor.Current = Cursors.Default;
-					MessageBox.Show(this, ex.Message, "Print - " + reportTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
-					Logger.ErrorLog.ErrorRoutine("Exception printing " + reportTitle + "\nMessage:\n" + ex.Message);
-				}
-			}
-
-			private void document_BeginPrint(object sender, PrintEventArgs e)
-			{
-				nextLine = 0;
-				nextPiece = 0;
 			}
 
 			/// <summary>
-			/// Draws as many lines as fit within the margins, and asks for another page while lines
-			/// remain. A line wider than the page is carried on to the next printed line.
+			/// Draws the lines that fit within the margins, and asks for another page while lines remain.
 			/// </summary>
 			private void document_PrintPage(object sender, PrintPageEventArgs e)
 			{
-				Graphics g = e.Graphics;
-				Rectangle area = e.MarginBounds;
-				float lineHeight = textFont.GetHeight(g);
-				// Courier New is fixed-width, so one character's width gives the columns of a line.
-				float charWidth = g.MeasureString("MMMMMMMMMM", textFont, PointF.Empty, StringFormat.GenericTypographic).Width / 10F;
-				int columns = charWidth > 0 ? Math.Max(1, (int)(area.Width / charWidth)) : int.MaxValue;
-				float y = area.Top;
-				bool drewLine = false;
-
-				while (nextLine < lines.Length)
+				float lineHeight = tbText.Font.GetHeight(e.Graphics);
+				float y = e.MarginBounds.Top;
+				while (nextLine < lines.Length && y + lineHeight <= e.MarginBounds.Bottom)
 				{
-					List<string> pieces = SplitLine(lines[nextLine].TrimEnd(), columns);
-					// A wrapped line is kept on one page, unless it is longer than a whole page.
-					if (drewLine && nextPiece == 0 && y + pieces.Count * lineHeight > area.Bottom)
-						break;
-					while (nextPiece < pieces.Count && (!drewLine || y + lineHeight <= area.Bottom))
-					{
-						g.DrawString(pieces[nextPiece], textFont, Brushes.Black, area.Left, y, StringFormat.GenericTypographic);
-						y += lineHeight;
-						drewLine = true;
-						nextPiece++;
-					}
-					if (nextPiece < pieces.Count)
-						break;
-					nextPiece = 0;
+					e.Graphics.DrawString(lines[nextLine], tbText.Font, Brushes.Black, e.MarginBounds.Left, y);
+					y += lineHeight;
 					nextLine++;
 				}
 				e.HasMorePages = nextLine < lines.Length;
-			}
-
-			private static List<string> SplitLine(string line, int columns)
-			{
-				List<string> pieces = new List<string>();
-				if (line.Length == 0)
-				{
-					pieces.Add("");
-					return pieces;
-				}
-				for (int start = 0; start < line.Length; start += columns)
-				{
-					pieces.Add(line.Substring(start, Math.Min(columns, line.Length - start)));
-				}
-				return pieces;
 			}
 		}
 	}

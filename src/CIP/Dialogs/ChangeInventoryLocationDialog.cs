@@ -38,13 +38,7 @@ namespace CIP.Dialogs
 			{
 				locations = value;
 				cbLocation.Items.Clear();
-				if (locations != null)
-				{
-					foreach (string location in locations)
-					{
-						cbLocation.Items.Add(location == null ? "" : location);
-					}
-				}
+				cbLocation.Items.AddRange(locations);
 			}
 		}
 

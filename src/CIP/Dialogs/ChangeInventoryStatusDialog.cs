@@ -100,24 +100,16 @@ namespace CIP.Dialogs
 		private void ChangeInventoryStatusDialog_Load(object sender, EventArgs e)
 		{
 			cbStatus.Items.Clear();
-			if (MainForm.cipCMPMWebServices == null)
-				return;
 			Cursor.Current = Cursors.WaitCursor;
 			CIP.CIPCMPM.TStatusList[] statuses;
 			CIP.CIPCMPM.TResult result = MainForm.cipCMPMWebServices.CMPMGetStatusList(Globals.gLoginInfo.liCmf, out statuses);
 			Cursor.Current = Cursors.Default;
 			// The wrapper has already shown any error, so a failed call just leaves the list empty.
-			if (result != null && result.Code == "0" && statuses != null)
+			if (result.Code == "0")
 			{
 				foreach (CIP.CIPCMPM.TStatusList status in statuses)
 				{
-					if (status == null)
-						continue;
-					string code = status.Status == null ? "" : status.Status.Trim();
-					string description = status.Description == null ? "" : status.Description.Trim();
-					if (code.Length == 0)
-						continue;
-					int index = cbStatus.Items.Add(code + " " + description);
+					int index = cbStatus.Items.Add(status.Status.Trim() + " " + status.Description.Trim());
 					if (statusValue.Length > 0 && cbStatus.Items[index].ToString() == statusValue)
 						cbStatus.SelectedIndex = index;
 				}

@@ -155,10 +155,6 @@ namespace CIP
 		/// <summary>True where the state wants counts in whole packages.</summary>
 		private bool ValidatePackages()
 		{
-			// ConfigFile.ValidatePackageSize answers true when the setting is missing, and so does this
-			// when there is no configuration to ask.
-			if (MainForm.glob == null || MainForm.glob.configFile == null)
-				return true;
 			return MainForm.glob.configFile.ValidatePackageSize(Globals.gStateCode);
 		}
 
