@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Web.Services.Protocols;
@@ -20,45 +19,17 @@ namespace CIPServices
 {
 	public static class Program
 	{
-		/// <summary>CIPServices.exe [port [data.xml]]: serves until killed (or Enter on a terminal).</summary>
-		public static int Main(string[] args)
+		/// <summary>CIPServices.exe [port [data.xml]]: serves until it is stopped (Ctrl+C or kill).</summary>
+		public static void Main(string[] args)
 		{
-			int port = 8090;
-			if (args.Length > 0 && !int.TryParse(args[0], out port))
-			{
-				Console.Error.WriteLine("usage: CIPServices.exe [port] [data.xml]");
-				return 2;
-			}
+			int port = args.Length > 0 ? int.Parse(args[0]) : 8090;
 			string dataFile = args.Length > 1 ? args[1] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.xml");
 			Server server = new Server(dataFile);
 			server.Start(port);
 			Console.WriteLine("CIP stand-in services, data " + dataFile + ":");
 			foreach (string path in Server.Paths)
 				Console.WriteLine("  http://127.0.0.1:" + port + path);
-			// Only a foreground process on a terminal waits for Enter; in the background (no stdin,
-			// or a terminal it must not read) it serves until killed.
-			if (!Console.IsInputRedirected && InForeground())
-			{
-				Console.WriteLine("Press Enter to stop.");
-				if (Console.ReadLine() != null)
-				{
-					server.Stop();
-					return 0;
-				}
-			}
 			Thread.Sleep(Timeout.Infinite);
-			return 0;
-		}
-
-		[DllImport("libc")] static extern int tcgetpgrp(int fd);
-		[DllImport("libc")] static extern int getpgrp();
-
-		static bool InForeground()
-		{
-			if (Environment.OSVersion.Platform != PlatformID.Unix)
-				return true;
-			try { return tcgetpgrp(0) == getpgrp(); }
-			catch { return false; }
 		}
 	}
 
@@ -130,14 +101,8 @@ namespace CIPServices
 				{
 					status = 404;
 					contentType = "text/plain; charset=utf-8";
-					answer = Encoding.UTF8.GetBytes("No service at " + path + "; try " + string.Join(", ", Paths) + "\n");
+					answer = Encoding.UTF8.GetBytes("No service at " + path + "\n");
 					outcome = "404";
-				}
-				else if (context.Request.HttpMethod != "POST")
-				{
-					contentType = "text/plain; charset=utf-8";
-					answer = Encoding.UTF8.GetBytes(path.Substring(1) + " stand-in, SOAP 1.1 operations: " + string.Join(", ", endpoint.Operations) + "\n");
-					outcome = "info";
 				}
 				else
 				{
@@ -189,8 +154,6 @@ namespace CIPServices
 					byRequestElement[soap.RequestElementName] = new Operation(method, soap, service.GetType());
 			}
 		}
-
-		public IEnumerable<string> Operations { get { return byRequestElement.Values.Select(o => o.Name); } }
 
 		public byte[] Dispatch(XmlDocument request, object gate, out string operation, out string code)
 		{
