@@ -192,7 +192,7 @@ namespace CIP.Tests
 				Select(serials, "200001");
 				cip.Answers.Expect<ChangeInventoryLocationDialog>(dlg =>
 				{
-					CipSession.Find<ComboBox>(dlg, "cbLocation").SelectedItem = "BACK";
+					CipSession.Find<ComboBox>(dlg, "cbChoice").SelectedItem = "BACK";
 					CipSession.Click(dlg, "bOK");
 				});
 				CipSession.Click(inventory, "bAssign");
@@ -201,7 +201,7 @@ namespace CIP.Tests
 				Select(serials, "200002");
 				cip.Answers.Expect<ChangeInventoryStatusDialog>(dlg =>
 				{
-					ComboBox status = CipSession.Find<ComboBox>(dlg, "cbStatus");
+					ComboBox status = CipSession.Find<ComboBox>(dlg, "cbChoice");
 					status.SelectedItem = status.Items.Cast<string>().Single(s => s.StartsWith("M "));
 					CipSession.Click(dlg, "bOK");
 				});
