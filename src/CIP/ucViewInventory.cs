@@ -1253,6 +1253,10 @@ namespace CIP
 						System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 						CIPINV.TUpdateNonserializedRequest tIncrement = new CIPINV.TUpdateNonserializedRequest();
 						tIncrement.CMF				= Globals.gLoginInfo.liCmf;
+						if (cbCompName.Visible && cbCompName.SelectedIndex > -1)
+							tIncrement.CMF			= ZennetoCnv.ToString(cbCompName.SelectedItem.ItemData);
+						if (ZennetoCnv.ToString(tIncrement.CMF) == null)
+							tIncrement.CMF			= Globals.gLoginInfo.liCmf;
 						tIncrement.Type				= GetInvType(this.tvInventory.SelectedNode);
 						// The quantity is sent as an adjustment, not as a new total; the tree is
 						// reloaded to show the server's counts.

@@ -61,7 +61,8 @@ namespace CIPServices
 				return Answer(Header, "10", Store.SessionEnded);
 			if (string.IsNullOrWhiteSpace(PONumber))
 			{
-				// A new, empty order for the company signed in (the "Receive Only PO" view).
+				// A new order for the company signed in (the "Receive Only PO" view): a line for each
+				// type it orders, with nothing ordered, revised or received yet.
 				Company c = db.Company(Store.Or(Header.CompanyCode, s.CMF));
 				if (c == null)
 					return Answer(Header, "2", "UNKNOWN CMF " + Header.CompanyCode);
@@ -70,6 +71,11 @@ namespace CIPServices
 					CMF = c.CMF, Name = c.Name, Address1 = c.Address1, Address2 = c.Address2, City = c.City, State = c.State,
 					Zip = c.Zip, Phone = c.Phone, Location = s.Location, POStatus = "OPEN", OrderDate = Store.Today(),
 					ChangeDate = Store.Today(), UserID = s.UserID,
+					CIPPOSItems = db.Types.Select(t => new TCIPPOSItem
+					{
+						PONumber = "", Type = t.Type, Ordered = "0", RevisedOrdered = "0", Received = "0", ItemsStatus = "OPEN",
+						ChangeDate = Store.Today(), UserID = s.UserID,
+					}).ToArray(),
 				};
 				return Ok(Header);
 			}
@@ -91,7 +97,9 @@ namespace CIPServices
 				return Answer(Header, "2", "NO PURCHASE ORDER IN THE REQUEST");
 			string action = Action(rq.ActionGlobal), today = Store.Today();
 			TPurchaseOrder stored = null, po;
-			if (action == "INSERT")
+			// UPDATE with no PO number receives a new order in one step (Receive Only PO).
+			bool oneStep = action == "UPDATE" && string.IsNullOrWhiteSpace(rq.PONumber);
+			if (action == "INSERT" || oneStep)
 			{
 				Company c = db.Company(Store.Or(rq.CMF, s.CMF));
 				if (c == null)
@@ -104,7 +112,7 @@ namespace CIPServices
 					Phone = Store.Or(rq.Phone, c.Phone), ContactName = Store.Or(rq.ContactName, ""),
 					TransportMode = Store.Or(rq.TransportMode, ""), Location = Store.Or(rq.Location, ""), Comments = Store.Or(rq.Comments, ""),
 					POStatus = Store.Upper(Store.Or(rq.POStatus, "OPEN")), OrderDate = Store.Or(rq.OrderDate, today),
-					ChangeDate = today, CloseDate = "", UserID = s.UserID,
+					ChangeDate = today, CloseDate = oneStep ? today : "", UserID = s.UserID,
 				};
 			}
 			else if (action == "UPDATE")
@@ -139,6 +147,13 @@ namespace CIPServices
 			string error = ApplyItems(po, rq.CIPPOSItems, action == "INSERT", s, moves) ?? db.CheckCounts(moves);
 			if (error != null)
 				return Answer(Header, "2", error);
+			if (oneStep)
+			{
+				// Only the lines that received something are kept.
+				po.CIPPOSItems = (po.CIPPOSItems ?? new TCIPPOSItem[0]).Where(i => i.ItemsDetail != null).ToArray();
+				if (po.CIPPOSItems.Length == 0)
+					return Answer(Header, "2", "NOTHING RECEIVED: NO PO CREATED");
+			}
 			if (stored == null)
 				db.POs.Add(po);
 			else
@@ -182,6 +197,13 @@ namespace CIPServices
 					si.Received = Store.Or(ri.Received, si.Received);
 					si.ItemsStatus = Store.Upper(Store.Or(ri.ItemsStatus, si.ItemsStatus));
 					si.ChangeDate = today;
+				}
+				if (Store.Or(ri.RevisedOrdered, "") == "-1")
+				{
+					// A cancelled line (Cancel Line sends -1 shipped): closed, nothing ordered or shipped.
+					si.Ordered = si.RevisedOrdered = "0";
+					si.ItemsStatus = "CLOSED";
+					continue;
 				}
 				if (ri.ItemsDetail == null)
 					continue;

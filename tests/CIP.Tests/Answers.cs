@@ -33,10 +33,10 @@ namespace CIP.Tests
 			expected.Enqueue(new KeyValuePair<Type, Action<Form>>(typeof(T), f => answer((T)f)));
 		}
 
-		/// <summary>The next dialog is a message box: close it, keeping its text in Messages.</summary>
-		public void ExpectMessage()
+		/// <summary>The next dialog is a message box: close it, or answer it (Yes), keeping its text in Messages.</summary>
+		public void ExpectMessage(DialogResult answer = DialogResult.None)
 		{
-			expected.Enqueue(new KeyValuePair<Type, Action<Form>>(MessageBoxForm, f => f.Close()));
+			expected.Enqueue(new KeyValuePair<Type, Action<Form>>(MessageBoxForm, f => { if (answer == DialogResult.None) f.Close(); else f.DialogResult = answer; }));
 		}
 
 		public bool Done { get { return expected.Count == 0; } }

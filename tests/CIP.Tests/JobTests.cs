@@ -248,6 +248,93 @@ namespace CIP.Tests
 		}
 
 		[Fact]
+		public void ReceiveOnlyPOStoresWhatWasReceivedAsANewOrder()
+		{
+			using (CipSession cip = new CipSession())
+			{
+				cip.SignIn("warehouse", "ship123");
+				ucReceiveSearchPO search = cip.Open<ucReceiveSearchPO>("Receive PO");
+				Control page = search.Parent;
+				CipSession.Click(search, "OneStepPoButton");
+				ucReceivePO receive = CipSession.ScreenIn<ucReceivePO>(page);
+				ListView lines = CipSession.Find<ListView>(receive, "lvPOList");
+				Assert.Equal(new[] { "Passenger Plates", "Truck Plates", "Decals", "Forms" }, Column(lines, 0));
+
+				cip.Answers.ExpectMessage();
+				CipSession.Click(receive, "bSubmit");
+				Assert.Contains("NOTHING RECEIVED", cip.Answers.Messages.Single());
+				Assert.Equal(8, cip.Data.POs.Count);
+
+				lines.Items[0].Selected = true;
+				cip.Answers.ExpectMessage(DialogResult.Yes);
+				cip.Answers.Expect<ReceivePOAddItemDialog>(dlg =>
+				{
+					CipSession.Find<TextBox>(dlg, "tbQuantity").Text = "100";
+					CipSession.Find<TextBox>(dlg, "tbBegin").Text = "300001";
+					CipSession.Find<TextBox>(dlg, "tbEnd").Text = "300100";
+					CipSession.Click(dlg, "bOK");
+				});
+				CipSession.Click(receive, "bAddItem");
+				cip.Answers.ExpectMessage();
+				CipSession.Click(receive, "bSubmit");
+
+				Assert.True(cip.Answers.Done);
+				Assert.Equal("PO Number: 5009", cip.Answers.Messages.Last());
+				Assert.Equal("PL RECEIVED", string.Join("|", cip.Data.FindPO("5009").CIPPOSItems.Select(i => i.Type + " " + i.ItemsStatus)));
+				Assert.Equal(100, cip.Data.Items.Values.Count(i => i.Number >= 300001 && i.Number <= 300100 && i.CMF == "1000" && i.Status == "A"));
+			}
+		}
+
+		[Fact]
+		public void ACancelledLineReloadsAsClosed()
+		{
+			using (CipSession cip = new CipSession())
+			{
+				cip.SignIn("warehouse", "ship123");
+				ucSearchPO search = cip.Open<ucSearchPO>("Search PO");
+				DataDynamics.SharpUI.Panels.UiTabPage page = (DataDynamics.SharpUI.Panels.UiTabPage)search.Parent;
+				cip.Form.ShowPOView("5003", page);
+				ListView lines = CipSession.Find<ListView>(CipSession.ScreenIn<ucShipPO>(page), "lvPOList");
+				lines.Items[1].Selected = true;
+				CipSession.Click(lines.Parent, "bCancelItem");
+				CipSession.Click(lines.Parent, "bBackOrderItem");
+				CipSession.Click(lines.Parent, "bSubmit");
+
+				cip.Form.ShowPOView("5003", page);
+				lines = CipSession.Find<ListView>(CipSession.ScreenIn<ucShipPO>(page), "lvPOList");
+				Assert.Equal("Truck Plates 0 Closed", string.Join(" ", lines.Items[1].SubItems[0].Text, lines.Items[1].SubItems[2].Text, lines.Items[1].SubItems[7].Text));
+			}
+		}
+
+		[Fact]
+		public void ModifyQtyChangesTheCountOfTheChosenCompany()
+		{
+			using (CipSession cip = new CipSession())
+			{
+				cip.SignIn("warehouse", "ship123");
+				ucViewInventory inventory = cip.Open<ucViewInventory>("View Inventory");
+				TreeView tree = CipSession.Find<TreeView>(inventory, "tvInventory");
+				CipSession.WaitFor(() => tree.Nodes.Count > 0);
+				DataDynamics.SharpUI.Input.UiComboBox companies = CipSession.Find<DataDynamics.SharpUI.Input.UiComboBox>(inventory, "cbCompName");
+				companies.SelectedValue = "2001";
+				Raise(companies, "OnDropDownClosed", EventArgs.Empty);
+				int warehouseForms = cip.Data.Count("1000", "FM");
+
+				tree.SelectedNode = Node(tree, "Forms");
+				cip.Answers.Expect<dlgModQTY>(dlg =>
+				{
+					CipSession.Find<NumericUpDown>(dlg, "nudQuantity").Value = 50;
+					CipSession.Click(dlg, "bOK");
+				});
+				CipSession.Click(inventory, "bModQty");
+
+				Assert.True(cip.Answers.Done);
+				Assert.Equal(450, cip.Data.Count("2001", "FM"));
+				Assert.Equal(warehouseForms, cip.Data.Count("1000", "FM"));
+			}
+		}
+
+		[Fact]
 		public void PendingOrdersTemplatesAndReturns()
 		{
 			using (CipSession cip = new CipSession("2001"))
