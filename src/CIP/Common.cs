@@ -45,15 +45,15 @@ namespace CIP
 		{
 			foreach(char c in input)
 			{
-				if(Char.IsNumber(c))
+				if(!Char.IsLetter(c))
 					return false;
 			}
 			return true;
 		}
 		public static string GetCompanyStatus(string StatusCode)
 		{
-			//check for null statuscode
-			if(StatusCode == null)
+			//check for a null or empty statuscode
+			if(StatusCode == null || StatusCode == "")
 				StatusCode = " ";
 			switch(StatusCode[0])
 			{

@@ -421,9 +421,8 @@ namespace CIP
 				{  
 					response = ListPOTemplates(GetHeader(), out templateList);
 					// Templates is copied before the result code is checked, so even an error
-					// result passes on whatever array came back. A null templateList makes this
-					// line throw, and the catch returns Templates as null.
-					Templates = templateList.Template;
+					// result passes on whatever array came back; an answer with no list gives null.
+					Templates = templateList == null ? null : templateList.Template;
 
 					//UPDATE TOKEN
 					Globals.gLoginInfo.liToken = response.Token;

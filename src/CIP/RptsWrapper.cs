@@ -256,15 +256,15 @@ namespace CIP
                 if ((fs = savefile.OpenFile()) != null)
                 {
                     //Write out Binary as a \r\n text file
-                    StreamWriter sw = new StreamWriter(fs);
+                    // Latin-1 maps each byte to one char and back, so every byte is kept.
+                    Encoding latin1 = Encoding.GetEncoding(28591);
+                    StreamWriter sw = new StreamWriter(fs, latin1);
 
                     byte[] byteText = reportText;
-                    // With ASCII, the char count equals the byte count, and any byte above 0x7F
-                    // decodes to '?'.
-                    char[] data = new char[Encoding.ASCII.GetCharCount(byteText, 0, byteText.Length)];
+                    char[] data = new char[latin1.GetCharCount(byteText, 0, byteText.Length)];
 
                     //Convert Binary Byte[] to Char[]
-                    Encoding.ASCII.GetChars(byteText, 0, byteText.Length, data, 0);
+                    latin1.GetChars(byteText, 0, byteText.Length, data, 0);
 
                     //Determine number of carriage returns to be inserted
                     int countCR = 0;
@@ -277,7 +277,7 @@ namespace CIP
                     }
 
                     //Resize Char[]
-                    char[] newData = new char[Encoding.ASCII.GetCharCount(byteText, 0, byteText.Length) + countCR];
+                    char[] newData = new char[latin1.GetCharCount(byteText, 0, byteText.Length) + countCR];
 
                     //Replace each '\n' and '\f' with "\r\n"
                     for (int i = 0, j = 0; i < newData.Length; i++, j++)

@@ -141,7 +141,7 @@ namespace CIP
                 if (Index <= 1)
                 {
                     // Drops the opening quote, and pulling i back one drops the closing quote.
-                    if (S[idx2].Equals(chQuoteChar))
+                    if (idx2 < S.Length && S[idx2].Equals(chQuoteChar))
                     {
                         idx2 = idx2 + 1;
                         i = i - 1;

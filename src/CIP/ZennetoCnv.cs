@@ -234,7 +234,7 @@ namespace CIP
                 // "1234.5": dollars 1234, cents 50, result "1,234.50".
                 decimal dAmount = decimal.Round(Convert.ToDecimal(dollar), 2);
                 int iDollar = (int)dAmount;
-                int iCent = (int)((dAmount - iDollar) * 100);
+                int iCent = Math.Abs((int)((dAmount - iDollar) * 100));
                 if (iCent == 0)
                 {
                     sCent = "00";
@@ -243,7 +243,8 @@ namespace CIP
                 {
                     sCent = iCent.ToString("00");
                 }
-                decimal dDollar = Convert.ToDecimal(iDollar.ToString() + "." + sCent);
+                // The sign is written once, before the dollars, so "-0.50" keeps it too.
+                decimal dDollar = Convert.ToDecimal((dAmount < 0 ? "-" : "") + Math.Abs(iDollar).ToString() + "." + sCent);
                 // "N" adds the current culture's group separator and two decimals. Any parse
                 // failure returns "0.00".
                 return dDollar.ToString("N");

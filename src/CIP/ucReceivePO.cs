@@ -482,6 +482,7 @@ namespace CIP
 					itemGlobal.Action = cUpdate;
 					po.CIPPOSItems[lvPOList.SelectedItems[0].Index].ActionGlobal = itemGlobal;
 				}
+				dlg.Dispose();
 			}
 		}
 
@@ -491,6 +492,7 @@ namespace CIP
 			// This needs a selected row, because the handler does not check for one itself.
 			dlg.PosItem = po.CIPPOSItems[lvPOList.SelectedItems[0].Index];
 			dlg.ShowDialog();
+			dlg.Dispose();
 		}
 
 		private void bSubmit_Click(object sender, System.EventArgs e)
@@ -570,6 +572,7 @@ namespace CIP
 				{
 					MessageBox.Show("No item was selected for editing.", " - Receive PO"); 
 				}
+				dlg.Dispose();
 			}
 		}
 
@@ -620,7 +623,8 @@ namespace CIP
 						}
 
 						// Showing details for item 0 requires at least one element in CIPPOSItems.
-						ShowDetails(0);
+						if(po.CIPPOSItems.Length != 0)
+							ShowDetails(0);
 						
 						// The session token is stored only when the order has items.
 						Globals.gLoginInfo.liToken = result.Token;
@@ -683,10 +687,10 @@ namespace CIP
 					item.ChangeDate = po.CIPPOSItems[counter].ChangeDate;
 					item.ItemsStatus = "RECEIVED";
 				
-					// Received starts from the quantity of the first detail only, and it is
-					// overwritten below if any detail is still SHIPPED.
+					// Received starts from the item's received count, which Receive Item has
+					// already raised, and it is overwritten below if any detail is still SHIPPED.
 					if( po.CIPPOSItems[counter].ItemsDetail != null)
-						item.Received = po.CIPPOSItems[counter].ItemsDetail[0].ShippedQuantity;
+						item.Received = po.CIPPOSItems[counter].Received;
 					else
 						item.Received = "0";
 

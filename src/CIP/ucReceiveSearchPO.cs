@@ -222,8 +222,10 @@ namespace CIP
 			try
 			{
 				this.Enabled = false;
-				// SelectedItems[0] throws if the double click leaves no row selected; the finally
-				// still re-enables the control.
+				// A double click that leaves no row selected opens nothing; the finally still
+				// re-enables the control.
+				if (lvPOList.SelectedItems.Count == 0)
+					return;
 				ListViewItem lvItem = lvPOList.SelectedItems[0];
 				MainForm parentContainerForm = (MainForm)this.Parent.Parent.Parent;
 				parentContainerForm.ShowPOReceive(lvItem.Text, (DataDynamics.SharpUI.Panels.UiTabPage)this.Parent, false);

@@ -434,8 +434,9 @@ namespace CIP
 			try
 			{
 				this.Enabled = false;
-				// SelectedItems[0] throws when nothing is selected; the finally still re-enables
-				// the control.
+				// Nothing selected opens nothing; the finally still re-enables the control.
+				if (lvPOList.SelectedItems.Count == 0)
+					return;
 				ListViewItem lvItem = lvPOList.SelectedItems[0];
 				MainForm parentContainerForm = (MainForm)this.Parent.Parent.Parent;
 				parentContainerForm.ShowPOView(lvItem.Text, (DataDynamics.SharpUI.Panels.UiTabPage)this.Parent);

@@ -1902,7 +1902,7 @@ namespace CIP
 				// see if the order is filled
 				int zOrdered = 0;
 				int zTotalShipped = 0;
-				ListViewItem zOrderedLVI = new ListViewItem();
+				ListViewItem zOrderedLVI = null;
 				foreach (ListViewItem x in lvPOList.Items)
 				{
 					if (x.Text == zLVI.Text)
@@ -2013,7 +2013,8 @@ namespace CIP
 								lvPOList.SelectedItems[0].SubItems[cPoItemDetailAction].Text = cInsert;
 							}
 							int remaining = Convert.ToInt32(lvPOList.SelectedItems[0].SubItems[cPoOrdQty].Text);
-							remaining -= Convert.ToInt32(batch[0].RangeQty);
+							// with no range the selected line stays open, so no open line is added
+							remaining -= batch.Length > 0 ? Convert.ToInt32(batch[0].RangeQty) : remaining;
 							// add the other ranges below the selected line
 							if (batch.Length > 1)
 							{
@@ -2117,7 +2118,7 @@ namespace CIP
 			}
 			foreach (ListViewItem lvi in lvStatus.Items)
 			{
-				if (lvi.SubItems[1].Text.Contains(status))
+				if (lvi.SubItems[1].Text == status)
 				{
 					return lvi.SubItems[0].Text;
 				}
@@ -2153,6 +2154,12 @@ namespace CIP
             out bResult,
             out FaultString);
 					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
+					// once stored, pressing Complete PO again updates this back order instead of adding another
+					if (result.Code == "0")
+					{
+						BackOrderPO.PONumber = bResult.PONumber;
+						BackOrderPO.ActionGlobal.Action = cUpdate;
+					}
 				}
 				// see if the first one was ok
         if (Globals.gStateCode == "IN")

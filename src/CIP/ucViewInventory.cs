@@ -650,7 +650,7 @@ namespace CIP
 					// Rows are grouped by consecutive Type: a new type node starts only when Type
 					// differs from the previous row. The service must return rows of one type
 					// together, or the same type appears as several nodes.
-					foreach(TStatusCount tStat in tStatusCount)
+					foreach(TStatusCount tStat in tStatusCount ?? new TStatusCount[0])
 					{
 						if(tStatusCount != null)
 						{
@@ -822,6 +822,7 @@ namespace CIP
 			}
 			catch(System.Exception ee)
 			{
+				this.Enabled = true;
 				System.Windows.Forms.MessageBox.Show((IWin32Window)this,
 					ee.Message  + "\n" + ee.InnerException, "CIM Exception - SelectedIndexChanged",
 					System.Windows.Forms.MessageBoxButtons.OK);    
@@ -845,6 +846,7 @@ namespace CIP
 		{
 			if(lvDetail.SelectedItems.Count > 0)
 			{
+				updateList.Clear();
                 iTreeViewIndex = tvInventory.SelectedNode.Index;
 				string strType = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).TypeCode; 
 				TUpdateInventory tInventory;
@@ -965,70 +967,77 @@ namespace CIP
 				string strStatus = string.Empty;
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 				this.tvInventory.Enabled = false;
-				if (tvInventory.SelectedNode.Parent.Text == RootNode)
+				try
 				{
-					if(Globals.gLoginInfo.liDebug)
-						System.Windows.Forms.MessageBox.Show(((InvType)alInvTypes[this.tvInventory.SelectedNode.Index]).TypeCode);
-					strType = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Index]).TypeCode;
-				}
-				else
-				{
-					if(Globals.gLoginInfo.liDebug)
-						System.Windows.Forms.MessageBox.Show(((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).StatusArray[this.tvInventory.SelectedNode.Index].ToString());
-					strStatus = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).StatusArray[this.tvInventory.SelectedNode.Index].ToString(); 
-					strType = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).TypeCode;
-				}
-				this.lvDetail.Sorting = System.Windows.Forms.SortOrder.None;
-				this.lvDetail.Items.Clear();
-				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-				CIPINV.TGetInventoryStatusRequest tInventoryRequest = new CIPINV.TGetInventoryStatusRequest();
-                if (this.cbCompName.Visible && (this.cbCompName.SelectedIndex > -1))
-                    tInventoryRequest.CMF = ZennetoCnv.ToString(this.cbCompName.SelectedItem.ItemData.ToString());
-
-                if (ZennetoCnv.ToString(tInventoryRequest.CMF) == null)
-                    tInventoryRequest.CMF = Globals.gLoginInfo.liCmf;
-
-				if(Globals.gLoginInfo.liRole == "FANDI" || Globals.gLoginInfo.liRole == "REMOTETITLECLERK")
-					tInventoryRequest.Location = Globals.gLoginInfo.liLocation;
-
-				tInventoryRequest.Type		= strType;
-				tInventoryRequest.Status	= strStatus;
-
-				CIPINV.TStatusCount[] tStatusCount = null;
-				CIPINV.TStatusItem[] tStatusItem = null;
-				if(tInventoryRequest.Status != string.Empty)
-				{
-					string tTime = System.DateTime.Now.ToLongTimeString();
-					((System.Windows.Forms.StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = tTime;
-					System.Windows.Forms.Application.DoEvents();
-					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-		
-					CIPINV.TResult tResult = MainForm.cipINVWebServices.GetCIPInventoryStatus(tInventoryRequest, out tStatusCount, out tStatusItem, out tTime);
-					((System.Windows.Forms.StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = tTime;
-					if (tResult.Code == "0")
+					if (tvInventory.SelectedNode.Parent.Text == RootNode)
 					{
-						string strStatusCategory = string.Empty;
-						// The sorter is detached while filling, so items are not re-sorted on each
-						// Add, then it is put back.
-						lvDetail.ListViewItemSorter = null;
-                        if (tStatusItem != null)
-                        {
-                            foreach (CIPINV.TStatusItem t in tStatusItem)
-                            {
+						if(Globals.gLoginInfo.liDebug)
+							System.Windows.Forms.MessageBox.Show(((InvType)alInvTypes[this.tvInventory.SelectedNode.Index]).TypeCode);
+						strType = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Index]).TypeCode;
+					}
+					else
+					{
+						if(Globals.gLoginInfo.liDebug)
+							System.Windows.Forms.MessageBox.Show(((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).StatusArray[this.tvInventory.SelectedNode.Index].ToString());
+						strStatus = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).StatusArray[this.tvInventory.SelectedNode.Index].ToString(); 
+						strType = ((InvType)alInvTypes[this.tvInventory.SelectedNode.Parent.Index]).TypeCode;
+					}
+					this.lvDetail.Sorting = System.Windows.Forms.SortOrder.None;
+					this.lvDetail.Items.Clear();
+					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+					CIPINV.TGetInventoryStatusRequest tInventoryRequest = new CIPINV.TGetInventoryStatusRequest();
+                    if (this.cbCompName.Visible && (this.cbCompName.SelectedIndex > -1))
+                        tInventoryRequest.CMF = ZennetoCnv.ToString(this.cbCompName.SelectedItem.ItemData.ToString());
 
-                                ListViewItem lvItem = new ListViewItem(t.Index);
-                                lvItem.SubItems.Add(t.Serial);
-                                lvItem.SubItems.Add(CreateDateFromCIP(t.ReceiveDate));
-                                lvItem.SubItems.Add(t.Location);
-                                lvDetail.Items.Add(lvItem);
+                    if (ZennetoCnv.ToString(tInventoryRequest.CMF) == null)
+                        tInventoryRequest.CMF = Globals.gLoginInfo.liCmf;
+
+					if(Globals.gLoginInfo.liRole == "FANDI" || Globals.gLoginInfo.liRole == "REMOTETITLECLERK")
+						tInventoryRequest.Location = Globals.gLoginInfo.liLocation;
+
+					tInventoryRequest.Type		= strType;
+					tInventoryRequest.Status	= strStatus;
+
+					CIPINV.TStatusCount[] tStatusCount = null;
+					CIPINV.TStatusItem[] tStatusItem = null;
+					if(tInventoryRequest.Status != string.Empty)
+					{
+						string tTime = System.DateTime.Now.ToLongTimeString();
+						((System.Windows.Forms.StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = tTime;
+						System.Windows.Forms.Application.DoEvents();
+						System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+		
+						CIPINV.TResult tResult = MainForm.cipINVWebServices.GetCIPInventoryStatus(tInventoryRequest, out tStatusCount, out tStatusItem, out tTime);
+						((System.Windows.Forms.StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = tTime;
+						if (tResult.Code == "0")
+						{
+							string strStatusCategory = string.Empty;
+							// The sorter is detached while filling, so items are not re-sorted on each
+							// Add, then it is put back.
+							lvDetail.ListViewItemSorter = null;
+                            if (tStatusItem != null)
+                            {
+                                foreach (CIPINV.TStatusItem t in tStatusItem)
+                                {
+
+                                    ListViewItem lvItem = new ListViewItem(t.Index);
+                                    lvItem.SubItems.Add(t.Serial);
+                                    lvItem.SubItems.Add(CreateDateFromCIP(t.ReceiveDate));
+                                    lvItem.SubItems.Add(t.Location);
+                                    lvDetail.Items.Add(lvItem);
+                                }
                             }
-                        }
-						lvDetail.ListViewItemSorter = TheColumnSorter;
-						if(lvDetail.Items.Count > 0)
-							lvDetail.Items[0].Selected = true;
+							lvDetail.ListViewItemSorter = TheColumnSorter;
+							if(lvDetail.Items.Count > 0)
+								lvDetail.Items[0].Selected = true;
+						}
 					}
 				}
-				this.tvInventory.Enabled = true;
+				finally
+				{
+					// the tree is usable again whatever the lookup did
+					this.tvInventory.Enabled = true;
+				}
 				System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
 			}
 		}
@@ -1395,13 +1404,16 @@ namespace CIP
 						int i;
 						TCMF[] tCompanies;
 						GetCompany(tInvHistory[tInvHistory.Length-1].CMF, out tCompanies);
+						// a holder that the company list does not know is reported as "Unknown"
+						if(tCompanies == null || tCompanies.Length == 0)
+							tCompanies = new TCMF[] { new TCMF { CMF = tInvHistory[tInvHistory.Length-1].CMF, Name = "Unknown" } };
 						string Cmf = tInvHistory[tInvHistory.Length-1].CMF + " " + tCompanies[0].Name;
 						string UserCmf;
-						if(tInvHistory[0].UserCMF != null && tInvHistory[0].UserCMF.Trim().Length > 0)
+						if(tInvHistory[tInvHistory.Length-1].UserCMF != null && tInvHistory[tInvHistory.Length-1].UserCMF.Trim().Length > 0)
 						{
 							TCMF[] tUsercompanies;
 							GetCompany(tInvHistory[tInvHistory.Length-1].UserCMF, out tUsercompanies);
-							UserCmf = tInvHistory[tInvHistory.Length-1].UserCMF + " " + ((tUsercompanies != null)?tUsercompanies[0].Name:"Unknown");
+							UserCmf = tInvHistory[tInvHistory.Length-1].UserCMF + " " + ((tUsercompanies != null && tUsercompanies.Length > 0)?tUsercompanies[0].Name:"Unknown");
 						}
 						else
 							UserCmf = string.Empty;
@@ -1487,6 +1499,7 @@ namespace CIP
 							}
 							catch
 							{
+								date = tInvHistory[i].TimeStamp;
 								sb.Append(BuildHistoryLine(
 									FindStatus(tInvHistory[i].Status), 
 									tInvHistory[i].Control, 

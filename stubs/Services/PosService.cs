@@ -362,12 +362,12 @@ namespace CIPServices
 
 		public TResult ListPOTemplates(THeader Header, out TArrayOfTemplates Templates)
 		{
-			// Never null: the client reads Templates.Template before it looks at the result code.
-			Templates = new TArrayOfTemplates { Template = new string[0] };
+			// No list with an error answer.
+			Templates = null;
 			Session s = SignedIn(Header);
 			if (s == null)
 				return Answer(Header, "10", Store.SessionEnded);
-			Templates.Template = db.TemplatesOf(Store.Or(Header.CompanyCode, s.CMF)).Keys.ToArray();
+			Templates = new TArrayOfTemplates { Template = db.TemplatesOf(Store.Or(Header.CompanyCode, s.CMF)).Keys.ToArray() };
 			return Ok(Header);
 		}
 

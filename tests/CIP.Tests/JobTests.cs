@@ -117,10 +117,19 @@ namespace CIP.Tests
 				Assert.True(cip.Answers.Done);
 				Assert.Equal(new[] { "100001", "100051", "", "", "" }, Column(lines, 5));
 				CipSession.Click(ship, "bBackOrderItem");
+				// a serial reported missing stops Complete PO after the back order is stored; once
+				// it is found, Complete PO again stores no second back order
+				cip.Data.Items["PL|100001"].Status = "M";
+				cip.Answers.Expect<dlgInvalidStatus>(dlg => CipSession.Click(dlg, "bOK"));
+				CipSession.Click(ship, "bSubmit");
+				Assert.True(cip.Answers.Done);
+				cip.Data.Items["PL|100001"].Status = "A";
 				CipSession.Click(ship, "bSubmit");
 
 				var po = cip.Data.FindPO("5001");
 				Assert.Equal("SHIPPED", po.POStatus);
+				// the reloaded order: a line with no ranges shows nothing shipped
+				Assert.Equal("Truck Plates 0", string.Join("|", lines.Items.Cast<ListViewItem>().Where(i => i.Text == "Truck Plates").Select(i => i.Text + " " + i.SubItems[3].Text)));
 				foreach (long serial in Enumerable.Range(100001, 40).Concat(Enumerable.Range(100051, 10)))
 				{
 					Assert.Equal("2001", cip.Data.Items["PL|" + serial].CMF);
@@ -146,6 +155,9 @@ namespace CIP.Tests
 				Assert.Equal(new[] { "5004" }, Column(list, 0));
 
 				Control page = search.Parent;
+				// a double click that leaves no row selected opens nothing
+				Raise(list, "OnDoubleClick", EventArgs.Empty);
+				Assert.Same(search, CipSession.ScreenIn<ucReceiveSearchPO>(page));
 				list.Items[0].Selected = true;
 				Raise(list, "OnDoubleClick", EventArgs.Empty);
 				ucReceivePO receive = CipSession.ScreenIn<ucReceivePO>(page);
@@ -187,6 +199,20 @@ namespace CIP.Tests
 				Assert.Equal(new[] { "Damaged (1)", "Issued (7)", "Missing (2)", "In Transit (25)", "On Hand (30)" },
 					Node(tree, "Passenger Plates").Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
 				Assert.Equal("On Hand (400)", Node(tree, "Forms").Nodes[0].Text.Trim());
+
+				// the order in transit is returned meanwhile: its serials can no longer be assigned,
+				// and the refused assignment is not sent again with the next one
+				tree.SelectedNode = Node(tree, "Passenger Plates", "In Transit");
+				Select(serials, "100301");
+				Assert.Equal("0", MainForm.cipPOSWebServices.ReturnCIPPOS("5004").Code);
+				cip.Answers.Expect<ChangeInventoryLocationDialog>(dlg =>
+				{
+					CipSession.Find<ComboBox>(dlg, "cbChoice").SelectedItem = "BACK";
+					CipSession.Click(dlg, "bOK");
+				});
+				cip.Answers.ExpectMessage();
+				CipSession.Click(inventory, "bAssign");
+				Assert.Contains("100301 NOT FOUND", cip.Answers.Messages.Last());
 
 				tree.SelectedNode = Node(tree, "Passenger Plates", "On Hand");
 				Select(serials, "200001");
@@ -265,23 +291,29 @@ namespace CIP.Tests
 				Assert.Contains("NOTHING RECEIVED", cip.Answers.Messages.Single());
 				Assert.Equal(8, cip.Data.POs.Count);
 
-				lines.Items[0].Selected = true;
-				cip.Answers.ExpectMessage(DialogResult.Yes);
-				cip.Answers.Expect<ReceivePOAddItemDialog>(dlg =>
+				// two ranges received on one line: the order stores both in its received count
+				void ReceiveItem(string quantity, string begin, string end)
 				{
-					CipSession.Find<TextBox>(dlg, "tbQuantity").Text = "100";
-					CipSession.Find<TextBox>(dlg, "tbBegin").Text = "300001";
-					CipSession.Find<TextBox>(dlg, "tbEnd").Text = "300100";
-					CipSession.Click(dlg, "bOK");
-				});
-				CipSession.Click(receive, "bAddItem");
+					cip.Answers.ExpectMessage(DialogResult.Yes);
+					cip.Answers.Expect<ReceivePOAddItemDialog>(dlg =>
+					{
+						CipSession.Find<TextBox>(dlg, "tbQuantity").Text = quantity;
+						CipSession.Find<TextBox>(dlg, "tbBegin").Text = begin;
+						CipSession.Find<TextBox>(dlg, "tbEnd").Text = end;
+						CipSession.Click(dlg, "bOK");
+					});
+					CipSession.Click(receive, "bAddItem");
+				}
+				lines.Items[0].Selected = true;
+				ReceiveItem("100", "300001", "300100");
+				ReceiveItem("50", "300101", "300150");
 				cip.Answers.ExpectMessage();
 				CipSession.Click(receive, "bSubmit");
 
 				Assert.True(cip.Answers.Done);
 				Assert.Equal("PO Number: 5009", cip.Answers.Messages.Last());
-				Assert.Equal("PL RECEIVED", string.Join("|", cip.Data.FindPO("5009").CIPPOSItems.Select(i => i.Type + " " + i.ItemsStatus)));
-				Assert.Equal(100, cip.Data.Items.Values.Count(i => i.Number >= 300001 && i.Number <= 300100 && i.CMF == "1000" && i.Status == "A"));
+				Assert.Equal("PL RECEIVED 150", string.Join("|", cip.Data.FindPO("5009").CIPPOSItems.Select(i => i.Type + " " + i.ItemsStatus + " " + i.Received)));
+				Assert.Equal(150, cip.Data.Items.Values.Count(i => i.Number >= 300001 && i.Number <= 300150 && i.CMF == "1000" && i.Status == "A"));
 			}
 		}
 
@@ -357,6 +389,12 @@ namespace CIP.Tests
 				Assert.Equal("0", pos.SavePOTemplate("Weekly", items.Take(1).ToArray()).Code);
 				Assert.Equal("0", pos.ListPOTemplates("2001", out templates).Code);
 				Assert.Equal(new[] { "Monthly", "Weekly" }, templates);
+				// an ended session answers with no list: the call is made again after signing in
+				cip.RestartStandIn();
+				cip.Answers.ExpectMessage();
+				cip.Answers.Expect<dlgSignIn>(dlg => { dlg.Password = "clerk123"; dlg.DialogResult = DialogResult.OK; });
+				Assert.Equal("0", pos.ListPOTemplates("2001", out templates).Code);
+				Assert.Equal(new[] { "Monthly" }, templates);
 
 				Assert.Equal("0", pos.ReturnCIPPOS("5004").Code);
 				Assert.Equal("RETURNED", cip.Data.FindPO("5004").POStatus);

@@ -38,6 +38,7 @@ namespace CIP.Tests
 		[InlineData("a,b,c", 3, "c")]
 		[InlineData("a,b,c", 4, "")]
 		[InlineData("a,,c", 2, "")]
+		[InlineData("a,", 2, "")]
 		[InlineData("\"x,y\",z", 1, "x,y")]
 		public void ExtractStrTakesTheNthFieldOutsideQuotes(string text, int index, string field)
 		{
@@ -95,6 +96,7 @@ namespace CIP.Tests
 		[InlineData("1234.5", "1,234.50")]
 		[InlineData("12", "12.00")]
 		[InlineData("abc", "0.00")]
+		[InlineData("-1.50", "-1.50")]
 		public void ToDollarShowsDollarsAndCents(string amount, string dollars)
 		{
 			Assert.Equal(dollars, InEnglishUS(() => ZennetoCnv.ToDollar(amount)));
@@ -126,6 +128,7 @@ namespace CIP.Tests
 		[InlineData("P", "Pending")]
 		[InlineData("X", "Status Unknown")]
 		[InlineData(null, "Status Unknown")]
+		[InlineData("", "Status Unknown")]
 		public void CompanyStatusCodesHaveNames(string code, string name)
 		{
 			Assert.Equal(name, Common.GetCompanyStatus(code));
