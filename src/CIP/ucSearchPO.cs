@@ -148,7 +148,7 @@ namespace CIP
 			this.rbSearchPOReturned.TabStop = false;
 			this.rbSearchPOReturned.Text = "Returned";
 			this.rbSearchPOReturned.Visible = false;
-			this.rbSearchPOReturned.CheckedChanged += new System.EventHandler(this.rbSearchPOInTransit_CheckedChanged);
+			this.rbSearchPOReturned.CheckedChanged += new System.EventHandler(this.rbSearchPOReturned_CheckedChanged);
 			// 
 			// rbSearchPOShipped
 			// 
@@ -387,9 +387,8 @@ namespace CIP
 			status = "SHIPPED";		
 		}
 
-		private void rbSearchPOInTransit_CheckedChanged(object sender, System.EventArgs e)
+		private void rbSearchPOReturned_CheckedChanged(object sender, System.EventArgs e)
 		{
-			// Wired to the hidden Returned button despite its name.
 			status = "RETURNED";
 		}
 
