@@ -431,7 +431,7 @@ namespace CIP
             this.cbCompName.Name = "cbCompName";
             this.cbCompName.Size = new System.Drawing.Size(424, 20);
             this.cbCompName.TabIndex = 130;
-            this.cbCompName.CloseUp += new System.EventHandler(this.cbCompName_SelectedIndexChanged);
+            this.cbCompName.CloseUp += new System.EventHandler(this.cbCompName_CloseUp);
             // 
             // uiLabel1
             // 
@@ -833,7 +833,7 @@ namespace CIP
 		/// <summary>
 		/// Occurs when dealer name selection changes
 		/// </summary>
-		private void cbCompName_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cbCompName_CloseUp(object sender, System.EventArgs e)
 		{
 			cbCompNameContextChanged();
 
