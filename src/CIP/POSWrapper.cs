@@ -413,7 +413,7 @@ namespace CIP
 			response.Code		=  "1";
 			response.Message	= "Exception in ListPOTemplates";
 			response.Token		= Globals.gLoginInfo.liToken;
-			TArrayOfTemplates templateList = new TArrayOfTemplates();
+			TArrayOfTemplates templateList;
 
 			try
 			{

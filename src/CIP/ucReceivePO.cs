@@ -604,8 +604,7 @@ namespace CIP
 					lvPOList.Columns.Add("Ordered", 60, HorizontalAlignment.Left);
 					lvPOList.Columns.Add("Revised", 60, HorizontalAlignment.Left);					
 					lvPOList.Columns.Add("Received", 60, HorizontalAlignment.Left);
-					ColumnHeader myHeader = new ColumnHeader(); 
-					myHeader = lvPOList.Columns.Add("Date", 90, HorizontalAlignment.Left);
+					ColumnHeader myHeader = lvPOList.Columns.Add("Date", 90, HorizontalAlignment.Left);
 					// A width of -2 sizes the last column to fill the remaining width of the list.
 					myHeader.Width = -2; //Expand to end of column
 									
@@ -763,8 +762,7 @@ namespace CIP
 				lvDetailList.Columns.Add("Qty", 35, HorizontalAlignment.Left);
 				lvDetailList.Columns.Add(cBegin, 80, HorizontalAlignment.Left);
 				lvDetailList.Columns.Add(cEnd, 80, HorizontalAlignment.Left);
-				ColumnHeader myHeader = new ColumnHeader(); 
-				myHeader = lvDetailList.Columns.Add("Date", 90, HorizontalAlignment.Left);
+				ColumnHeader myHeader = lvDetailList.Columns.Add("Date", 90, HorizontalAlignment.Left);
 				myHeader.Width = -2; //Expand to end of column
 				
 				if( po.CIPPOSItems[itemNumber].ItemsDetail != null)

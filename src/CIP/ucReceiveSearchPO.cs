@@ -162,8 +162,7 @@ namespace CIP
 					lvPOList.Columns.Add("Order Date", 100, HorizontalAlignment.Left);
 					lvPOList.Columns.Add("Status", 100, HorizontalAlignment.Left);
 					lvPOList.Columns.Add("CMF", 150, HorizontalAlignment.Left);
-					ColumnHeader nameColumn = new ColumnHeader();
-					nameColumn = lvPOList.Columns.Add("Name", 150, HorizontalAlignment.Left);
+					ColumnHeader nameColumn = lvPOList.Columns.Add("Name", 150, HorizontalAlignment.Left);
 					nameColumn.Width = -2;
 					
 					foreach (CIPPOS.TPOItem pO in pOList)

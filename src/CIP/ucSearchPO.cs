@@ -266,8 +266,7 @@ namespace CIP
 				lvPOList.Columns.Add("Order Date", 100, HorizontalAlignment.Left);
 				lvPOList.Columns.Add("Status", 100, HorizontalAlignment.Left);
 				lvPOList.Columns.Add("CMF", 100, HorizontalAlignment.Left);
-				ColumnHeader nameColumn = new ColumnHeader();
-				nameColumn = lvPOList.Columns.Add("Name", 250, HorizontalAlignment.Left);
+				ColumnHeader nameColumn = lvPOList.Columns.Add("Name", 250, HorizontalAlignment.Left);
 				// A width of -2 stretches the last column to fill the rest of the list view.
 				nameColumn.Width = -2;
 	

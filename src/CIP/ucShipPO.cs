@@ -874,8 +874,7 @@ namespace CIP
 				lvPOList.Columns.Add("ItemsAction", 0, HorizontalAlignment.Left);
 				lvPOList.Columns.Add("ItemsDetailAction", 0, HorizontalAlignment.Left);
 				lvDetailList.Columns.Add("Serial", 70, HorizontalAlignment.Left);
-				ColumnHeader ch = new ColumnHeader();
-				ch = lvDetailList.Columns.Add("Status", 70, HorizontalAlignment.Left);
+				ColumnHeader ch = lvDetailList.Columns.Add("Status", 70, HorizontalAlignment.Left);
 				ch.Width = -2;
 				// get the order types
 				GetInvOrderTypes();
@@ -896,7 +895,7 @@ namespace CIP
 		private void GetPO()
 		{
 			CIP.CIPPOS.TResult m_res;
-			CIP.CIPCMPM.TCompany m_Company = new CIP.CIPCMPM.TCompany();
+			CIP.CIPCMPM.TCompany m_Company;
 
 			Cursor.Current = Cursors.WaitCursor;
 			try
@@ -2145,7 +2144,7 @@ namespace CIP
         // put back order first if needed
         if (BackOrderPO != null)
 				{
-					CIP.CIPPOS.TCIPResult bResult = new CIP.CIPPOS.TCIPResult();
+					CIP.CIPPOS.TCIPResult bResult;
 
 					FaultString = DateTime.Now.ToLongTimeString();
 					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
@@ -2169,7 +2168,7 @@ namespace CIP
           {
             CIP.CIPINV.TGetInventoryListRequest invRequest;
             invRequest = new CIP.CIPINV.TGetInventoryListRequest();
-            CIP.CIPINV.TResult invResult = new CIP.CIPINV.TResult();
+            CIP.CIPINV.TResult invResult;
 
             StringBuilder Message = new StringBuilder();
             CIP.Dialogs.dlgInvalidStatus dlgStatus = new CIP.Dialogs.dlgInvalidStatus();
@@ -2237,7 +2236,7 @@ namespace CIP
 				if (BackOrderPO == null || result.Code == "0")
 				{
 					CIP.CIPPOS.TPurchaseOrder newPO = CreateNewPO();
-					CIP.CIPPOS.TCIPResult cResult = new CIP.CIPPOS.TCIPResult();
+					CIP.CIPPOS.TCIPResult cResult;
 					FaultString = DateTime.Now.ToLongTimeString();
 					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
 					result = MainForm.cipPOSWebServices.UpdatePOCIPPOS(newPO,

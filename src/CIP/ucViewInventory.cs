@@ -721,8 +721,7 @@ namespace CIP
 				lvDetail.Columns.Add(cNo, 55, System.Windows.Forms.HorizontalAlignment.Left); // 55
 				lvDetail.Columns.Add("Serial", 85, System.Windows.Forms.HorizontalAlignment.Left);  // 85
 				lvDetail.Columns.Add("Date Received", 85, System.Windows.Forms.HorizontalAlignment.Left);  // 85
-				ColumnHeader ch = new ColumnHeader();
-				ch = lvDetail.Columns.Add("Location", 55, System.Windows.Forms.HorizontalAlignment.Left);
+				ColumnHeader ch = lvDetail.Columns.Add("Location", 55, System.Windows.Forms.HorizontalAlignment.Left);
 				// A width of -2 sizes the last column to fill the remaining list width.
 				ch.Width = -2;
 

@@ -70,8 +70,7 @@ namespace ConfigFile
 		
 		public bool ValidatePackageSize(string StateCode)
 		{
-			string sValidate = "Y";
-			sValidate = FConfigFile.ReadSingleItem("/configuration/general/" + StateCode + "/validatePackageSize/text()");
+			string sValidate = FConfigFile.ReadSingleItem("/configuration/general/" + StateCode + "/validatePackageSize/text()");
 			if(sValidate == "")
 				return true;
 			if (sValidate.Substring(0,1).ToUpper() == "N")
