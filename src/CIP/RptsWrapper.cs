@@ -260,11 +260,10 @@ namespace CIP
                     Encoding latin1 = Encoding.GetEncoding(28591);
                     StreamWriter sw = new StreamWriter(fs, latin1);
 
-                    byte[] byteText = reportText;
-                    char[] data = new char[latin1.GetCharCount(byteText, 0, byteText.Length)];
+                    char[] data = new char[latin1.GetCharCount(reportText, 0, reportText.Length)];
 
                     //Convert Binary Byte[] to Char[]
-                    latin1.GetChars(byteText, 0, byteText.Length, data, 0);
+                    latin1.GetChars(reportText, 0, reportText.Length, data, 0);
 
                     //Determine number of carriage returns to be inserted
                     int countCR = 0;
@@ -277,7 +276,7 @@ namespace CIP
                     }
 
                     //Resize Char[]
-                    char[] newData = new char[latin1.GetCharCount(byteText, 0, byteText.Length) + countCR];
+                    char[] newData = new char[latin1.GetCharCount(reportText, 0, reportText.Length) + countCR];
 
                     //Replace each '\n' and '\f' with "\r\n"
                     for (int i = 0, j = 0; i < newData.Length; i++, j++)

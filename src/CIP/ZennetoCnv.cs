@@ -30,11 +30,10 @@ namespace CIP
 
         public static string Year4Digit(string Year)
         {
-            string strYear = Year;
             // Empty and four-character values are returned unchanged. Any other length is expanded
             // as a two-digit year, so "5" becomes "2005".
             if (Year.Length == 0 || Year.Length == 4)
-                return strYear;
+                return Year;
             else
                 return Yr2ToYr4(Year);
         }

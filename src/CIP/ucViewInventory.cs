@@ -646,7 +646,6 @@ namespace CIP
 					bSuccess = true;
 					this.tvInventory.Nodes.Add(RootNode);
 					string strType = string.Empty; 
-					string strStatus = string.Empty; 
 					// Rows are grouped by consecutive Type: a new type node starts only when Type
 					// differs from the previous row. The service must return rows of one type
 					// together, or the same type appears as several nodes.
@@ -1010,7 +1009,6 @@ namespace CIP
 						((System.Windows.Forms.StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = tTime;
 						if (tResult.Code == "0")
 						{
-							string strStatusCategory = string.Empty;
 							// The sorter is detached while filling, so items are not re-sorted on each
 							// Add, then it is put back.
 							lvDetail.ListViewItemSorter = null;
@@ -1248,7 +1246,6 @@ namespace CIP
 
 			try
 			{
-				string strInvType = string.Empty;
 				if(this.tvInventory.Nodes.Count > 0 && this.tvInventory.SelectedNode != null &&
 					this.tvInventory.SelectedNode.Parent != null && 
 					this.tvInventory.SelectedNode.Parent.Text == RootNode)

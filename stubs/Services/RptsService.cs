@@ -51,16 +51,11 @@ namespace CIPServices
 
 		public TResult CIPRptsGetReportText(THeader Header, TCRPTRequest Request, out string ReportText)
 		{
-			ReportText = "";
-			string text;
-			TResult result = Build(Header, Request, out text);
-			ReportText = text;
-			return result;
+			return Build(Header, Request, out ReportText);
 		}
 
 		public TResult CIPRptsGetReportBinary(THeader Header, TCRPTRequest Request, out byte[] ReportText)
 		{
-			ReportText = new byte[0];
 			string text;
 			TResult result = Build(Header, Request, out text);
 			ReportText = Encoding.ASCII.GetBytes(text);

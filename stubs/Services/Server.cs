@@ -108,9 +108,7 @@ namespace CIPServices
 				{
 					XmlDocument request = new XmlDocument();
 					request.Load(context.Request.InputStream);
-					string code;
-					answer = endpoint.Dispatch(request, store, out operation, out code);
-					outcome = code;
+					answer = endpoint.Dispatch(request, store, out operation, out outcome);
 				}
 			}
 			catch (Exception error)
