@@ -59,18 +59,18 @@ namespace CIP
             {
                 do
                 {
-                    MainForm.LogError("CMPMGetCompany Before - Token: " + MaskToken(Globals.gLoginInfo.liToken)+"");
-                    MainForm.LogError("CMPMGetCompany HeaderToken: " + MaskToken(GetHeader().Token)+"");
+                    MainForm.LogError("CMPMGetCompany Before - Token: " + MaskToken(Globals.gLoginInfo.liToken));
+                    MainForm.LogError("CMPMGetCompany HeaderToken: " + MaskToken(GetHeader().Token));
                     Result = CMPMGetCompany(GetHeader(), CMF, out Company);
                     // The server's token replaces the stored one even when the call fails, and
                     // every later GetHeader reads it, so the next request always sends the most
                     // recently returned token.
                     Globals.gLoginInfo.liToken = Result.Token;
-                    MainForm.LogError("CMPMGetCompany After - Token: " + MaskToken(Globals.gLoginInfo.liToken)+"");
+                    MainForm.LogError("CMPMGetCompany After - Token: " + MaskToken(Globals.gLoginInfo.liToken));
                     if (Result.Code != "0")
                     {
                         MessageBox.Show("Result code: " + Result.Code + "\n Message: " + Result.Message, "CIM WebServices Error in CMPMGetCompany()");
-                        MainForm.LogError("Error in CMPMGetCompany \nResult code: " + Result.Code + "\nMessage: " + Result.Message + "");
+                        MainForm.LogError("Error in CMPMGetCompany \nResult code: " + Result.Code + "\nMessage: " + Result.Message);
                     }
 
                     // Code "0" (success) and "1" end the loop at once. Any other code goes to
@@ -84,7 +84,7 @@ namespace CIP
             }
             catch (Exception ex)
             {
-                MainForm.LogError("Exception in CMPMGetCompany()" + "\nMessage:" + "\n" + ex.Message + "");
+                MainForm.LogError("Exception in CMPMGetCompany()\nMessage:\n" + ex.Message);
                 // An out parameter must be assigned on every path; on an exception the caller gets
                 // null.
                 Company = null;
@@ -108,14 +108,14 @@ namespace CIP
             {
                 do
                 {
-                    MainForm.LogError("CMPMGetCompany Before - Token: " + MaskToken(Globals.gLoginInfo.liToken) + "");
-                    MainForm.LogError("CMPMGetCompany HeaderToken: " + MaskToken(GetHeader().Token) + "");
+                    MainForm.LogError("CMPMGetCompany Before - Token: " + MaskToken(Globals.gLoginInfo.liToken));
+                    MainForm.LogError("CMPMGetCompany HeaderToken: " + MaskToken(GetHeader().Token));
                     Result = CMPMGetCompany(GetHeader(), CMF, out Company);
                     Globals.gLoginInfo.liToken = Result.Token;
-                    MainForm.LogError("CMPMGetCompany After - Token: " + MaskToken(Globals.gLoginInfo.liToken) + "");
+                    MainForm.LogError("CMPMGetCompany After - Token: " + MaskToken(Globals.gLoginInfo.liToken));
                     if (Result.Code != "0")
                     {
-                        MainForm.LogError("Error in CMPMGetCompany \nResult code: " + Result.Code + "\nMessage: " + Result.Message + "");
+                        MainForm.LogError("Error in CMPMGetCompany \nResult code: " + Result.Code + "\nMessage: " + Result.Message);
                     }
 
                     if (Result.Code == "0" || Result.Code == "1") break;
@@ -126,7 +126,7 @@ namespace CIP
             }
             catch (Exception ex)
             {
-                MainForm.LogError("Exception in CMPMGetCompany()" + "\nMessage:" + "\n" + ex.Message + "");
+                MainForm.LogError("Exception in CMPMGetCompany()\nMessage:\n" + ex.Message);
                 Company = null;
                 return Result;
             }
@@ -143,17 +143,17 @@ namespace CIP
             {
                 do
                 {
-                    MainForm.LogError("CMPMGetLocations Before - Token: " + MaskToken(Globals.gLoginInfo.liToken)+"");
-                    MainForm.LogError("CMPMGetLocations HeaderToken: " + MaskToken(GetHeader().Token)+"");
+                    MainForm.LogError("CMPMGetLocations Before - Token: " + MaskToken(Globals.gLoginInfo.liToken));
+                    MainForm.LogError("CMPMGetLocations HeaderToken: " + MaskToken(GetHeader().Token));
                     Result = CMPMGetLocations(GetHeader(), CMF, out Locations);
                     // As in the company call, the returned token becomes the stored token for all
                     // following requests.
                     Globals.gLoginInfo.liToken = Result.Token;
-                    MainForm.LogError("CMPMGetLocations After - Token: " + MaskToken(Globals.gLoginInfo.liToken)+"");
+                    MainForm.LogError("CMPMGetLocations After - Token: " + MaskToken(Globals.gLoginInfo.liToken));
                     if (Result.Code != "0")
                     {
                         MessageBox.Show("Result code: " + Result.Code + "\nMessage: " + Result.Message, "CIM WebServices Error in CMPMGetLocations(()");
-                        MainForm.LogError("Error in CMPMGetLocations \nResult code: " + Result.Code + "\nMessage: " + Result.Message + "");
+                        MainForm.LogError("Error in CMPMGetLocations \nResult code: " + Result.Code + "\nMessage: " + Result.Message);
                     }
 
                     // Codes other than "0" and "1" are passed to Authenticate, which decides
@@ -166,7 +166,7 @@ namespace CIP
             catch (Exception ex)
             {
                 MessageBox.Show(Form.ActiveForm, ex.Message, "CIM Exception - CMPMGetLocations()", MessageBoxButtons.OK);
-                MainForm.LogError("Exception in CMPMGetLocations()" + "\nMessage:" + "\n" + ex.Message + "");
+                MainForm.LogError("Exception in CMPMGetLocations()\nMessage:\n" + ex.Message);
                 Locations = null;
                 return Result;
             }
@@ -193,7 +193,7 @@ namespace CIP
                     if (Result.Code != "0")
                     {
                         MessageBox.Show("Result code: " + Result.Code + "\n Message: " + Result.Message, "CIM WebServices Error in CMPMGetCMFList()");
-                        MainForm.LogError("Error in CMPMGetCMFList \nResult code: " + Result.Code + "\nMessage: " + Result.Message + "");
+                        MainForm.LogError("Error in CMPMGetCMFList \nResult code: " + Result.Code + "\nMessage: " + Result.Message);
                     }
 
                     if (Result.Code == "0" || Result.Code == "1") break;
@@ -205,7 +205,7 @@ namespace CIP
             catch (Exception ex)
             {
                 MessageBox.Show(Form.ActiveForm, ex.Message, "CIM Exception - CMPMGetCMFList()", MessageBoxButtons.OK);
-                MainForm.LogError("Exception in CMPMGetCMFList()" + "\nMessage:" + "\n" + ex.Message + "");
+                MainForm.LogError("Exception in CMPMGetCMFList()\nMessage:\n" + ex.Message);
                 Companies = null;
                 return Result;
             }
@@ -224,17 +224,17 @@ namespace CIP
 
             try
             {
-                    MainForm.LogError("CMPMGetStatusList Before - Token: " + MaskToken(Globals.gLoginInfo.liToken) + "");
-                    MainForm.LogError("CMPMGetStatusList HeaderToken: " + MaskToken(GetHeader().Token) + "");
+                    MainForm.LogError("CMPMGetStatusList Before - Token: " + MaskToken(Globals.gLoginInfo.liToken));
+                    MainForm.LogError("CMPMGetStatusList HeaderToken: " + MaskToken(GetHeader().Token));
 
                     Result = GetCIPInventoryStatusList(GetHeader(), CMF, out Statuses);
 
                     Globals.gLoginInfo.liToken = Result.Token;
-                    MainForm.LogError("CMPMGetStatusList After - Token: " + MaskToken(Globals.gLoginInfo.liToken) + "");
+                    MainForm.LogError("CMPMGetStatusList After - Token: " + MaskToken(Globals.gLoginInfo.liToken));
                     if (Result.Code != "0")
                     {
                         MessageBox.Show("Result code: " + Result.Code + "\n Message: " + Result.Message, "CIM WebServices Error in CMPMGetStatusList()");
-                        MainForm.LogError("Error in CMPMGetStatusList \nResult code: " + Result.Code + "\nMessage: " + Result.Message + "");
+                        MainForm.LogError("Error in CMPMGetStatusList \nResult code: " + Result.Code + "\nMessage: " + Result.Message);
                     }
 
                 return Result;
@@ -242,7 +242,7 @@ namespace CIP
             catch (Exception ex)
             {
                 MessageBox.Show(Form.ActiveForm, ex.Message, "CIM Exception - CMPMGetStatusList()", MessageBoxButtons.OK);
-                MainForm.LogError("Exception in CMPMGetStatusList()" + "\nMessage:" + "\n" + ex.Message + "");
+                MainForm.LogError("Exception in CMPMGetStatusList()\nMessage:\n" + ex.Message);
                 Statuses = null;
                 return Result;
             }

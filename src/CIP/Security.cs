@@ -138,7 +138,7 @@ namespace CIP
 				{
 					cipherChars[i] = (byte)( keyChars[i] ^ streamChars[i] );
 				}
-				cypher += System.Text.ASCIIEncoding.ASCII.GetString(cipherChars);;
+				cypher += System.Text.ASCIIEncoding.ASCII.GetString(cipherChars);
 			}
 			return cypher;
 		}

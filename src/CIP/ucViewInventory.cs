@@ -568,7 +568,7 @@ namespace CIP
 			}
 			catch(System.Exception ee)
 			{
-				System.Windows.Forms.MessageBox.Show((IWin32Window)this,
+				System.Windows.Forms.MessageBox.Show(this,
 					ee.Message  + "\n" + ee.InnerException, "CIM Exception - SaveChanges",
 					System.Windows.Forms.MessageBoxButtons.OK);    
 				return false;
@@ -702,7 +702,7 @@ namespace CIP
 			}
 			catch(System.Exception ee)
 			{
-				System.Windows.Forms.MessageBox.Show((IWin32Window)this,
+				System.Windows.Forms.MessageBox.Show(this,
 					ee.Message  + "\n" + ee.InnerException, "CIM Exception - GetInventory(()",
 					System.Windows.Forms.MessageBoxButtons.OK);    
 			}
@@ -793,7 +793,7 @@ namespace CIP
 				// on half-loaded data.
 				this.Enabled = false;
 
-				string strCMF = string.Empty;;
+				string strCMF = string.Empty;
 				this.Refresh();
                 if (this.bShowCompCombo && this.cbCompName.SelectedIndex > -1)
                     strCMF = ZennetoCnv.ToString(this.cbCompName.SelectedItem.ItemData.ToString());
@@ -821,7 +821,7 @@ namespace CIP
 			catch(System.Exception ee)
 			{
 				this.Enabled = true;
-				System.Windows.Forms.MessageBox.Show((IWin32Window)this,
+				System.Windows.Forms.MessageBox.Show(this,
 					ee.Message  + "\n" + ee.InnerException, "CIM Exception - SelectedIndexChanged",
 					System.Windows.Forms.MessageBoxButtons.OK);    
 			}
@@ -1216,8 +1216,8 @@ namespace CIP
 						tMinMaxRequest.CIPInventoryLevels[0].State		= Globals.gStateCode;
 						tMinMaxRequest.CIPInventoryLevels[0].Location	= Globals.gLoginInfo.liLocation;
 						tMinMaxRequest.CIPInventoryLevels[0].Type		= GetInvType(this.tvInventory.SelectedNode);
-						tMinMaxRequest.CIPInventoryLevels[0].MinLevel	= dlg.Min.ToString();
-						tMinMaxRequest.CIPInventoryLevels[0].MaxLevel	= dlg.Max.ToString();
+						tMinMaxRequest.CIPInventoryLevels[0].MinLevel	= dlg.Min;
+						tMinMaxRequest.CIPInventoryLevels[0].MaxLevel	= dlg.Max;
 
 						CIPINV.TResult tResult = MainForm.cipINVWebServices.UpdateCIPInventoryLevels(tMinMaxRequest);
 						if (tResult.Code == "0")
