@@ -2074,14 +2074,14 @@ namespace CIP
 		{
 			bAddItem.Enabled = (bPOCompleted == false &&
                 BackOrderPO == null && lvPOList.SelectedItems.Count > 0 &&
-				lvPOList.SelectedItems[0].SubItems[7].Text == cNo &&
-				lvPOList.SelectedItems[0].SubItems[2].Text != string.Empty);
+				lvPOList.SelectedItems[0].SubItems[cPoFilled].Text == cNo &&
+				lvPOList.SelectedItems[0].SubItems[cPoOrdQty].Text != string.Empty);
 			bCancelItem.Enabled = bAddItem.Enabled;
 			bBackOrderItem.Enabled = CheckForOpenItems();
 			bAddLineItem.Enabled = (bPOCompleted == false && BackOrderPO == null);
 			bEditItem.Enabled = (bPOCompleted == false &&
 				BackOrderPO == null && lvPOList.SelectedItems.Count > 0 && 
-				lvPOList.SelectedItems[0].SubItems[5].Text != string.Empty);
+				lvPOList.SelectedItems[0].SubItems[cPoBegin].Text != string.Empty);
 			bDeleteItem.Enabled = (bPOCompleted == false && BackOrderPO == null);
 			bSubmit.Enabled = (bPOCompleted == false);
 			tbComment.Enabled = bSubmit.Enabled;
