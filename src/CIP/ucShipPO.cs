@@ -930,7 +930,7 @@ namespace CIP
 					{
 						string beginSerial = "";
 						string endSerial = "";
-						string shipedQty = "0";
+						string shippedQty = "0";
 						ListViewItem lvi;
 						foreach (CIP.CIPPOS.TCIPPOSItem cipPosItem in po.CIPPOSItems)
 						{
@@ -938,16 +938,16 @@ namespace CIP
 							{
 								beginSerial = cipPosItem.ItemsDetail[0].BeginningSerial;
 								endSerial = cipPosItem.ItemsDetail[0].EndingSerial;
-								shipedQty = cipPosItem.ItemsDetail[0].ShippedQuantity;
+								shippedQty = cipPosItem.ItemsDetail[0].ShippedQuantity;
 							}
 							else 
 							{
 								beginSerial = string.Empty;
 								endSerial = string.Empty;
-								shipedQty = "0";
+								shippedQty = "0";
 							}
 							lvi = CreateLVPOItem(cipPosItem.Type,
-								cipPosItem.ChangeDate, cipPosItem.Ordered, shipedQty,
+								cipPosItem.ChangeDate, cipPosItem.Ordered, shippedQty,
 								beginSerial, endSerial, "", "");
 							lvPOList.Items.Add(lvi);
 							// add rest of items - non-first line items
@@ -999,9 +999,9 @@ namespace CIP
 					return;
 				}
 				CIP.CIPINV.TStatus2[] status;
-				string FaultString = null;
+				string strTime = null;
 				if (MainForm.cipINVWebServices.GetCIPInventoryList(
-					m_Req, out status, out FaultString).Code == "0")
+					m_Req, out status, out strTime).Code == "0")
 				{
 					foreach (CIP.CIPINV.TStatus2 st in status)
 					{
@@ -1060,17 +1060,17 @@ namespace CIP
 			if (wPo.CIPPOSItems != null)
 			{
 				// allocate for the extra item
-				CIP.CIPPOS.TCIPPOSItem[] explicitArray = wPo.CIPPOSItems;
-				wItems = new CIP.CIPPOS.TCIPPOSItem[explicitArray.Length + 1];
+				CIP.CIPPOS.TCIPPOSItem[] oldItems = wPo.CIPPOSItems;
+				wItems = new CIP.CIPPOS.TCIPPOSItem[oldItems.Length + 1];
 				// copy old items to new items
 				for (x = 0; x < PoItemIndex; x++)
 				{
-					wItems[x] = explicitArray[x];
+					wItems[x] = oldItems[x];
 				}
 				x = PoItemIndex;
 				for(; x < wPo.CIPPOSItems.Length; x++)
 				{
-					wItems[x + 1] = explicitArray[x];
+					wItems[x + 1] = oldItems[x];
 				}
 			}
 			else
@@ -1167,12 +1167,12 @@ namespace CIP
 			int x = 0;
 			if (wPo.CIPPOSItems[PoItemIndex].ItemsDetail != null)
 			{
-				CIP.CIPPOS.TItemDetail[] explicitArray = wPo.CIPPOSItems[PoItemIndex].ItemsDetail;
-				wItems = new CIP.CIPPOS.TItemDetail[explicitArray.Length + 1];
+				CIP.CIPPOS.TItemDetail[] oldItems = wPo.CIPPOSItems[PoItemIndex].ItemsDetail;
+				wItems = new CIP.CIPPOS.TItemDetail[oldItems.Length + 1];
 				// copy old items to new list
-				for (x = 0; x < explicitArray.Length; x++)
+				for (x = 0; x < oldItems.Length; x++)
 				{
-					wItems[x] = explicitArray[x];
+					wItems[x] = oldItems[x];
 				}
 			}
 			else
@@ -1675,7 +1675,7 @@ namespace CIP
 						InventoryBatch.OrderQuantity = lvPOList.Items[x].SubItems[cPoOrdQty].Text;
 						InventoryBatch.Type = GetInventoryType(lvPOList.Items[x].SubItems[cPoItemDesc].Text);
 
-						string CIPBatchString = null;
+						string strTime = null;
 						try
 						{
 							Cursor.Current = Cursors.WaitCursor;
@@ -1683,7 +1683,7 @@ namespace CIP
 							CIP.CIPINV.TResult bRes = MainForm.cipINVWebServices.GetCIPInventoryBatch(
 								InventoryBatch,
 								out batch,
-								out CIPBatchString);
+								out strTime);
 
 							if (bRes.Code == "0")
 							{
@@ -1985,13 +1985,13 @@ namespace CIP
 					InventoryBatch.OrderQuantity = confirm.Count.ToString();
 					InventoryBatch.Type = GetInventoryType(lvPOList.SelectedItems[0].SubItems[cPoItemDesc].Text);
 					CIP.CIPINV.TRange[] batch;
-					string CIPBatchString = null;
+					string strTime = null;
 					try
 					{
 						CIP.CIPINV.TResult bRes = MainForm.cipINVWebServices.GetCIPInventoryBatch(
 							InventoryBatch,
 							out batch,
-							out CIPBatchString);
+							out strTime);
 						if (bRes.Code == "0")
 						{
 							// fill the selected line with the first range
@@ -2094,9 +2094,9 @@ namespace CIP
 		private void LoadlvStatus()
 		{
 			ArrayList cdList = MainForm.glob.configFile.ReadMultipleItems("/configuration/general/" + Globals.gStateCode + "/GetStatus/code/text()");
-			string[] strArchive = cdList.ToArray(typeof(string)) as string[];
+			string[] strArray = cdList.ToArray(typeof(string)) as string[];
 			string[] statusline;
-			foreach (string item in strArchive)
+			foreach (string item in strArray)
 			{
 				statusline = item.Split('-');
 				if (statusline != null)
@@ -2140,19 +2140,19 @@ namespace CIP
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
-        string FaultString;
+        string strTime;
         // put back order first if needed
         if (BackOrderPO != null)
 				{
 					CIP.CIPPOS.TCIPResult bResult;
 
-					FaultString = DateTime.Now.ToLongTimeString();
-					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
+					strTime = DateTime.Now.ToLongTimeString();
+					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = strTime;
 					result = MainForm.cipPOSWebServices.UpdatePOCIPPOS(
             BackOrderPO,
             out bResult,
-            out FaultString);
-					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
+            out strTime);
+					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = strTime;
 					// once stored, pressing Complete PO again updates this back order instead of adding another
 					if (result.Code == "0")
 					{
@@ -2188,12 +2188,12 @@ namespace CIP
               if (serBeg != "N/A" && serBeg != "")
               {
                 CIP.CIPINV.TStatus2[] statusList;
-                string FaultString2;
+                string listTime;
                 invResult =
                   MainForm.cipINVWebServices.GetCIPInventoryList(
                   invRequest,
                   out statusList,
-                  out FaultString2);
+                  out listTime);
 
                 if (invResult.Code == "0")
                 {
@@ -2237,13 +2237,13 @@ namespace CIP
 				{
 					CIP.CIPPOS.TPurchaseOrder newPO = CreateNewPO();
 					CIP.CIPPOS.TCIPResult cResult;
-					FaultString = DateTime.Now.ToLongTimeString();
-					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
+					strTime = DateTime.Now.ToLongTimeString();
+					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = strTime;
 					result = MainForm.cipPOSWebServices.UpdatePOCIPPOS(newPO,
 						out cResult,
-            out FaultString
+            out strTime
           );
-					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = FaultString;
+					((StatusBar)this.Parent.Parent.Parent.Controls[0]).Panels[3].Text = strTime;
 					if (result.Code == "0")
 					{
 						GetPO(); // inform of the new data
