@@ -403,12 +403,12 @@ namespace CIP
 		
 				if( dlg.DialogResult == DialogResult.OK)
 				{
-					ListViewItem test = new ListViewItem(dlg.ItemInfo.quantity);
-					test.SubItems.Add(dlg.ItemInfo.begin);
-					test.SubItems.Add(dlg.ItemInfo.end);
-					test.SubItems.Add(CreateDateFromCIP(CreateCIPDate(DateTime.Now)));
+					ListViewItem lvItem = new ListViewItem(dlg.ItemInfo.quantity);
+					lvItem.SubItems.Add(dlg.ItemInfo.begin);
+					lvItem.SubItems.Add(dlg.ItemInfo.end);
+					lvItem.SubItems.Add(CreateDateFromCIP(CreateCIPDate(DateTime.Now)));
 
-					lvDetailList.Items.Add(test);
+					lvDetailList.Items.Add(lvItem);
 					lvDetailList.Items[lvDetailList.Items.Count - 1].Selected = true;
 
 					//Make new detail item
@@ -612,13 +612,13 @@ namespace CIP
 					{
 						foreach(CIPPOS.TCIPPOSItem tempItem in po.CIPPOSItems)
 						{
-							ListViewItem test = new ListViewItem(GetInventoryDescription(tempItem.Type));
-							test.SubItems.Add(tempItem.Ordered);
-							test.SubItems.Add(tempItem.RevisedOrdered);
-							test.SubItems.Add(tempItem.Received);
-							test.SubItems.Add(CreateDateFromCIP(tempItem.ChangeDate));
+							ListViewItem lvItem = new ListViewItem(GetInventoryDescription(tempItem.Type));
+							lvItem.SubItems.Add(tempItem.Ordered);
+							lvItem.SubItems.Add(tempItem.RevisedOrdered);
+							lvItem.SubItems.Add(tempItem.Received);
+							lvItem.SubItems.Add(CreateDateFromCIP(tempItem.ChangeDate));
 
-							lvPOList.Items.Add(test);
+							lvPOList.Items.Add(lvItem);
 						}
 
 						// Showing details for item 0 requires at least one element in CIPPOSItems.
@@ -705,7 +705,7 @@ namespace CIP
 				
 					item.PONumber = po.PONumber;
 					
-					//Now go through any returns
+					//Now go through any shipped details
 					if( po.CIPPOSItems != null && po.CIPPOSItems.Length != 0)
 					{
 						if( po.CIPPOSItems[counter].ItemsDetail != null)
@@ -725,17 +725,17 @@ namespace CIP
 									//Update quantities...
 
 									//Get original quantities									
-									int receved = Convert.ToInt32(po.CIPPOSItems[counter].Received);									
+									int received = Convert.ToInt32(po.CIPPOSItems[counter].Received);									
 									// Convert.ToInt32 returns 0 for a null string but throws on
 									// text that is not a number, and the exception is caught in
 									// bSubmit_Click.
-									int returned = Convert.ToInt32(itemDetail.ShippedQuantity);
+									int shipped = Convert.ToInt32(itemDetail.ShippedQuantity);
 
-									receved += returned;
+									received += shipped;
 
 									//Update lists
-									po.CIPPOSItems[counter].Received = receved.ToString();
-									item.Received = receved.ToString();
+									po.CIPPOSItems[counter].Received = received.ToString();
+									item.Received = received.ToString();
 								}
 							}
 
@@ -769,14 +769,14 @@ namespace CIP
 				{
 					foreach(CIPPOS.TItemDetail tempItem in po.CIPPOSItems[itemNumber].ItemsDetail)
 					{
-						ListViewItem test = new ListViewItem(tempItem.ShippedQuantity);
+						ListViewItem lvItem = new ListViewItem(tempItem.ShippedQuantity);
 						// Trim throws if a serial or date is null, so the service is expected to
 						// always fill them.
-						test.SubItems.Add(tempItem.BeginningSerial.Trim());
-						test.SubItems.Add(tempItem.EndingSerial.Trim());
-						test.SubItems.Add(CreateDateFromCIP(tempItem.ChangeDate.Trim()));
+						lvItem.SubItems.Add(tempItem.BeginningSerial.Trim());
+						lvItem.SubItems.Add(tempItem.EndingSerial.Trim());
+						lvItem.SubItems.Add(CreateDateFromCIP(tempItem.ChangeDate.Trim()));
 
-						lvDetailList.Items.Add(test);
+						lvDetailList.Items.Add(lvItem);
 					}
 				}
 			}
