@@ -768,13 +768,13 @@ namespace CIP
 		private void RunEnableRules()
 		{
 			// Manage Assign & Set Levels button
-			bool bInQurey = ((Globals.gLoginInfo.liInventoryRole == "CLIENT" || Globals.gLoginInfo.liInventoryRole == "CENTRAL") && Globals.gLoginInfo.liRole == "TITLECLERK");
+			bool bEnable = ((Globals.gLoginInfo.liInventoryRole == "CLIENT" || Globals.gLoginInfo.liInventoryRole == "CENTRAL") && Globals.gLoginInfo.liRole == "TITLECLERK");
 			// Assign and Set Levels need a title clerk in the CLIENT or CENTRAL role. Modify Qty
 			// also allows the WAREHOUSE role with the WAREHOUSE user role.
-			this.bAssign.Enabled = bInQurey;
-			this.bSetLevels.Enabled = bInQurey;
-			bInQurey = (bInQurey || (Globals.gLoginInfo.liInventoryRole == "WAREHOUSE" && Globals.gLoginInfo.liRole == "WAREHOUSE"));
-			this.bModQty.Enabled = bInQurey;
+			this.bAssign.Enabled = bEnable;
+			this.bSetLevels.Enabled = bEnable;
+			bEnable = (bEnable || (Globals.gLoginInfo.liInventoryRole == "WAREHOUSE" && Globals.gLoginInfo.liRole == "WAREHOUSE"));
+			this.bModQty.Enabled = bEnable;
 		}
 
 		/// <summary>
@@ -1120,10 +1120,10 @@ namespace CIP
 		/// </summary>
 		private string BuildInvTypeStr(string InvType, string Min, string Max)
 		{
-			bool bInQurey = ((Globals.gLoginInfo.liInventoryRole == "CLIENT" || Globals.gLoginInfo.liInventoryRole == "CENTRAL") && Globals.gLoginInfo.liRole == "TITLECLERK");
+			bool bShowLevels = ((Globals.gLoginInfo.liInventoryRole == "CLIENT" || Globals.gLoginInfo.liInventoryRole == "CENTRAL") && Globals.gLoginInfo.liRole == "TITLECLERK");
 			// Levels appear only for title clerks in the CLIENT or CENTRAL inventory role, and
 			// only when at least one level is not "0".
-			if(bInQurey)
+			if(bShowLevels)
 				if(Min != "0" || Max != "0")
 					return InvType + " ( Min [" + Min + "], Max [" + Max + "] )";
 			return InvType;
