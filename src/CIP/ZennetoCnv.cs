@@ -95,16 +95,16 @@ namespace CIP
         /// </summary>
         public static int StrToIntDef(string InStr, int intOnErr)
         {
-            int intDate = intOnErr;
+            int intResult = intOnErr;
             try
             {
-                intDate = Convert.ToInt32(InStr);
+                intResult = Convert.ToInt32(InStr);
             }
             catch
             {
-                intDate = intOnErr;
+                intResult = intOnErr;
             }
-            return intDate;
+            return intResult;
         }
 
         public static Int16 ToInt16(string sNum)

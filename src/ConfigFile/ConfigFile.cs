@@ -35,10 +35,10 @@ namespace ConfigFile
 		///<summary>
 		///Returns an array of subfunctions for a function
 		///</summary>
-		///<param name="functionName">a function ***NEEDS*** to be provided</param>
-		public string[] GetSubFunctions(int functionName)
+		///<param name="functionIndex">a function ***NEEDS*** to be provided</param>
+		public string[] GetSubFunctions(int functionIndex)
 		{
-			string tmp = "/configuration/userInterface/function[" + functionName + "]/subFunction/text()";
+			string tmp = "/configuration/userInterface/function[" + functionIndex + "]/subFunction/text()";
 			ArrayList al = FConfigFile.ReadMultipleItems(tmp);
 
 			return (string[]) al.ToArray(typeof(string));
@@ -85,9 +85,9 @@ namespace ConfigFile
 
 		public bool PrintPOLandscape()
 		{
-			string sPort = FConfigFile.ReadSingleItem("/configuration/general/ReportOptions/PrintPOLandscape/text()");
+			string sLandscape = FConfigFile.ReadSingleItem("/configuration/general/ReportOptions/PrintPOLandscape/text()");
 
-			if(sPort == "Yes")
+			if(sLandscape == "Yes")
 				return true;
 			
 			return false;

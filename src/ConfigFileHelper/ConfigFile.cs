@@ -104,17 +104,17 @@ namespace ConfigFileHelper
 			sXML.Append("</zennetoConfig>");
 
 			//write to file
-			FileStream fHashFile = File.Create(FFileName);
+			FileStream fSettingsFile = File.Create(FFileName);
 			try
 			{
 				byte[] oContent = new UTF8Encoding(true).GetBytes(sXML.ToString());
-				fHashFile.Write(oContent, 0, oContent.Length);
-				fHashFile.Close();
+				fSettingsFile.Write(oContent, 0, oContent.Length);
+				fSettingsFile.Close();
 			}
 			finally
 			{
-				if (fHashFile!=null)
-					fHashFile.Dispose();
+				if (fSettingsFile!=null)
+					fSettingsFile.Dispose();
 			}
 
 			return true;
@@ -122,7 +122,7 @@ namespace ConfigFileHelper
 
 		public string ReadSingleItem(string path)
 		{
-			string sFunc = "";
+			string sValue = "";
 
 			try
 			{
@@ -131,14 +131,14 @@ namespace ConfigFileHelper
 				XPathNodeIterator it = iNav.Select(path);
 				while(it.MoveNext())
 				{
-					sFunc = it.Current.Value;
+					sValue = it.Current.Value;
 				}
 			}
 			catch(Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
-			return sFunc;
+			return sValue;
 		}
 		
 		public System.Collections.ArrayList ReadMultipleItems(string path)
