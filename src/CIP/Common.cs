@@ -14,7 +14,7 @@ namespace CIP
 
 		#endregion
 
-		#region Constuctors
+		#region Constructors
 		public Common()
 		{
 			if(Globals.gLoginInfo.liDebug == true)

@@ -9,7 +9,7 @@ namespace CIP
 {
 	public class ucShipPO : ucZENNETOBaseControl
 	{
-		#region "Men Variables"
+		#region "Member Variables"
 		private System.ComponentModel.Container components;
 		private ListView lvDetailList;
 		private UiTextBox tbState;

@@ -25,7 +25,7 @@ namespace ConfigFile
 			FConfigFile = new ConfigFileHelper.ConfigFile(fFileName);
 		}
 		#endregion
-		#region Methodss
+		#region Methods
 		public string[] GetFunctions()
 		{
 			ArrayList al = FConfigFile.ReadMultipleItems("/configuration/userInterface/function/text()");
