@@ -9,7 +9,7 @@ using Xunit;
 namespace CIP.Tests
 {
 	/// <summary>
-	/// The rules the jobs rest on, related cases grouped.
+	/// The helpers and rules the screens rest on, related cases grouped.
 	/// </summary>
 	public class RuleTests
 	{
@@ -105,7 +105,7 @@ namespace CIP.Tests
 		[Theory]
 		[InlineData("20090626", "06/26/2009")]
 		[InlineData("2009062", "")]
-		public void ZenetoDatesBecomeMonthDayYear(string cipDate, string date)
+		public void ZennetoDatesBecomeMonthDayYear(string cipDate, string date)
 		{
 			Assert.Equal(date, ZennetoCnv.ZENNETODateToDateStr(cipDate));
 		}

@@ -7,10 +7,10 @@ using Xunit;
 namespace CIP.Tests
 {
 	/// <summary>
-	/// One test a job, through the program's own classes joined as MainForm joins them, against a
-	/// fresh service stand-in.
+	/// One test for each task a user does with the program, through the program's own classes joined
+	/// as MainForm joins them, against a fresh service stand-in.
 	/// </summary>
-	public class JobTests
+	public class WorkflowTests
 	{
 		static string[] MenuItems(MainForm form)
 		{
