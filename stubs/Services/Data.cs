@@ -254,7 +254,7 @@ namespace CIPServices
 		{
 			long n;
 			Item item;
-			return SerialNumber(serial, out n) && Items.TryGetValue(Upper(type) + "|" + n, out item) ? item : null;
+			return TryParseSerial(serial, out n) && Items.TryGetValue(Upper(type) + "|" + n, out item) ? item : null;
 		}
 
 		public IEnumerable<Item> ItemsOf(string cmf)
@@ -296,7 +296,7 @@ namespace CIPServices
 			return templates;
 		}
 
-		public static bool SerialNumber(string serial, out long n)
+		public static bool TryParseSerial(string serial, out long n)
 		{
 			n = 0;
 			serial = (serial ?? "").Trim();
@@ -308,11 +308,11 @@ namespace CIPServices
 		public static string Range(string begin, string end, out long b, out long e)
 		{
 			e = 0;
-			if (!SerialNumber(begin, out b))
+			if (!TryParseSerial(begin, out b))
 				return "INVALID BEGINNING SERIAL '" + begin + "'";
 			if (string.IsNullOrWhiteSpace(end))
 				e = b;
-			else if (!SerialNumber(end, out e))
+			else if (!TryParseSerial(end, out e))
 				return "INVALID ENDING SERIAL '" + end + "'";
 			if (e < b)
 				return "ENDING SERIAL " + end + " IS BEFORE BEGINNING SERIAL " + begin;

@@ -114,7 +114,7 @@ namespace CIPServices
 			string end = rq.SerialEnding;
 			long b, e;
 			int quantity = Store.Int(rq.RangeQty, 0);
-			if (string.IsNullOrWhiteSpace(end) && quantity > 0 && Store.SerialNumber(rq.SerialBeginning, out b))
+			if (string.IsNullOrWhiteSpace(end) && quantity > 0 && Store.TryParseSerial(rq.SerialBeginning, out b))
 				end = (b + quantity - 1).ToString();
 			string error = Store.Range(rq.SerialBeginning, end, out b, out e);
 			if (error != null)
@@ -266,11 +266,11 @@ namespace CIPServices
 			THistoryRequest rq = HistoryRequest ?? new THistoryRequest();
 			string type = Store.Upper(rq.Type);
 			long serial;
-			if (!Store.SerialNumber(rq.Serial, out serial))
+			if (!Store.TryParseSerial(rq.Serial, out serial))
 				return Answer(Header, "1", Store.NoInformation);
 			long n;
 			InventoryHistory = db.History
-				.Where(h => h.Serialized && (type == "" || h.Type == type) && Store.SerialNumber(h.Serial, out n) && n == serial)
+				.Where(h => h.Serialized && (type == "" || h.Type == type) && Store.TryParseSerial(h.Serial, out n) && n == serial)
 				.Select(h => new TInventoryHistory
 				{
 					TimeStamp = h.TimeStamp, TranType = h.TranType, State = h.State, Type = h.Type, CMF = h.CMF, Location = h.Location,

@@ -254,7 +254,7 @@ namespace CIPServices
 		static bool SameSerial(string a, string b)
 		{
 			long x, y;
-			return Store.SerialNumber(a, out x) && Store.SerialNumber(b, out y) ? x == y : Store.Upper(a) == Store.Upper(b);
+			return Store.TryParseSerial(a, out x) && Store.TryParseSerial(b, out y) ? x == y : Store.Upper(a) == Store.Upper(b);
 		}
 
 		/// <summary>SHIP: the serials go to the order's company in transit (a count leaves the

@@ -27,9 +27,9 @@ namespace CIPServices
 			User user = db.Users.FirstOrDefault(u => string.Equals(u.UserID, userID, StringComparison.OrdinalIgnoreCase));
 			if (user == null || user.Password != password)
 				return Answer(Header, "2", "INVALID USER ID OR PASSWORD");
-			string company = Store.Or(Header.CompanyCode, "");
-			if (user.CMF != company)
-				return Answer(Header, "2", "USER " + user.UserID + " IS NOT SET UP FOR CMF " + (company == "" ? "(none)" : company));
+			string cmf = Store.Or(Header.CompanyCode, "");
+			if (user.CMF != cmf)
+				return Answer(Header, "2", "USER " + user.UserID + " IS NOT SET UP FOR CMF " + (cmf == "" ? "(none)" : cmf));
 			Session session = new Session
 			{
 				Token = Guid.NewGuid().ToString("N"), UserID = user.UserID, CMF = user.CMF, Role = user.Role,
